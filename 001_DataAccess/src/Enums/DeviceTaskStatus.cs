@@ -1,0 +1,19 @@
+namespace DataAccess.Enums {
+    using System.ComponentModel;
+    using System.Resources;
+    using Utilities;
+
+    /// <summary>
+    /// The converter named here supplies the text shown for each value in user-facing lists.
+    /// </summary>
+    [TypeConverter(typeof(DeviceTaskStatusEnumConverter))]
+    public enum DeviceTaskStatus {
+        /// <summary>
+        /// Members are numbered implicitly from 0, so reordering renumbers them.
+        /// </summary>
+        New,
+        Burned,
+        Checked,
+        ErrorOnRun
+    }
+}

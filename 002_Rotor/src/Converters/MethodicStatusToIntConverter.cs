@@ -1,0 +1,10 @@
+using DataAccess.Enums;
+
+namespace Rotor.Converters
+{
+    /// <summary>
+    /// Closed over MethodicStatus so that XAML, which cannot name generic types, can create it.
+    /// </summary>
+    public class MethodicStatusToIntConverter : EnumToIntConverter<MethodicStatus>
+    {}
+}

@@ -1,0 +1,11 @@
+using DataAccess.Enums;
+
+namespace Rotor.Converters
+{
+    /// <summary>
+    /// A closed, non-generic type lets XAML declare the converter as a resource, because XAML
+    /// cannot name the generic EnumToIntConverter directly.
+    /// </summary>
+    public class ResultStatusToIntConverter: EnumToIntConverter<ResultStatus>
+    {}
+}

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Linq;
+using DataAccess.Entities;
+using Utilities.MVVM;
+using SubSonic.Query;
+using Utilities.MVVM.Messaging;
+using Rotor.Messages;
+using Utilities.Dialogs;
+using Rotor.Properties;
+using System.Windows;
+using Rotor.Reports.DataSources;
+using Rotor.CommonControls;
+using System.Data;
+using DataAccess.BaseTypes;
+
+namespace Rotor.Process.Registration.ViewModel
+{
+    using SubSonic.Query;
+    using Rotor.Reports.DataSources.dsSamplesMatrixTableAdapters;
+    
+    public class vmSamplesReport : MultiViewWorkspace<MSReportingReportViewer>
+    {
+
+        public vmSamplesReport(SqlQuery sampleQuery)
+        {
+            string[] SelectColumnList = sampleQuery.SelectColumnList;
+            // сократим выборку только до идентификаторов - чтобы по всему ним выбрать данные для таблицы
+            sampleQuery.SelectColumnList = new[] { Sample_PatientTable.IdColumnQualifiedName };
+            SqlQuery query = new Select(new DataAccess.Entities.ROTOR_DB_dboDB().DataProvider)
+                .From<ReportBySample>().Where(ReportBySamplesTable.sidColumnQualifiedName).In(sampleQuery);
+            var sr = query.ExecuteReader();
+            // возвращаем запрос в исходное состояние 
+            sampleQuery.SelectColumnList = SelectColumnList;
+
+            dsSamplesMatrix SamplesNMethodics = new dsSamplesMatrix();
+            while (sr.Read())
+            {
+                DateTime pbirthday = default(DateTime);
+                if (sr[ReportBySamplesTable.BirthdayColumn] is DateTime)
+                {
+                    pbirthday = (DateTime)sr[ReportBySamplesTable.BirthdayColumn];
+                }
+                int id_patienta = -1;
+                int psex = 0;
+                if (sr[ReportBySamplesTable.IdPatientAColumn] is int) // can be NULL==DbNull
+                {
+                    id_patienta = (int)sr[ReportBySamplesTable.IdPatientAColumn];
+                    psex = (int)sr[ReportBySamplesTable.SexColumn];
+                }
+                SamplesNMethodics.SamplesNMethodics.AddSamplesNMethodicsRow(
+                    (long)sr[ReportBySamplesTable.sidColumn], (sr[ReportBySamplesTable.PrefixColumn] as string ?? ""), 
+                    (sr[ReportBySamplesTable.NumberColumn] as string ?? ""), (sr[ReportBySamplesTable.SuffixColumn] as string ?? ""),
+                    //Sender info
+                    sr[ReportBySamplesTable.SenderInfoColumn] as string, sr[ReportBySamplesTable.SenderOrganizationColumn] as string,
+                    (DateTime)sr[ReportBySamplesTable.SamplingDateColumn], (DateTime)sr[ReportBySamplesTable.CreatedOnColumn],
+                    (long)sr[ReportBySamplesTable.bidColumn], sr[ReportBySamplesTable.NameColumn] as string,
+                    // patient
+                    (long)id_patienta, sr[ReportBySamplesTable.InfoColumn] as string, sr[ReportBySamplesTable.AdditionalInfoColumn] as string,
+                    sr[ReportBySamplesTable.PatientExtIdColumn] as string, pbirthday, psex.ToString(), (long)psex, sr[ReportBySamplesTable.methodicNameColumn] as string,
+                    //Analite name
+                    sr[ReportBySamplesTable.ShortNameColumn] as string,
+                    //Статус результата для данного образца
+                    sr[ReportBySamplesTable.StatusColumn] as string,
+                    sr[ReportBySamplesTable.CodeColumn] as string,
+                    true
+                    );
+            }
+
+            MainContent.AddDataSource(SamplesNMethodics, "dsSamplesMatrix_SamplesNMethodics");
+            MainContent.ReportPath = Path.Combine(Rotor.Properties.Settings.Default.ReportsPath, "SamplesMatrix.rdlc");
+            MainContent.Refresh();
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using SubSonic.Schema;
+using SubSonic.Query;
+using System.Collections.Generic;
+using System.Reflection;
+using DataAccess.Entities;
+using SubSonic.Repository;
+using System;
+using System.Text;
+using System.Collections;
+using System.Windows.Forms;
+using Utilities.Settings.AppSetting;
+
+namespace Rotor.Versions
+{
+    public abstract class UpdateToVersion : IUpdateToVersion
+    {
+        protected readonly StringBuilder comments = new StringBuilder();
+
+        public string Version
+        {
+            get
+            {
+                return this.GetType().Name;
+            }
+        }
+
+        public string Comments
+        {
+            get
+            {
+                return comments.ToString();;
+            }
+        }
+
+        public void Update(SimpleRepository repo)
+        {
+            BatchQuery bq = new BatchQuery(repo._provider);
+            Migrator migr = new Migrator(Assembly.GetExecutingAssembly());
+
+            List<string> SQLquerys = new List<string>();
+            SQLquerys.AddRange(GetDBCommands4Update());
+            foreach (string line in SQLquerys)
+            {
+                bq.QueueForTransaction(new QueryCommand(line, repo._provider));
+                comments.AppendLine(line);
+            }
+
+            bq.ExecuteTransaction();
+            comments.AppendLine("Done");
+
+            // составляем список запросов по обновлению структуры бд по типам (в т.ч. новым)
+            SQLquerys.Clear();
+            foreach (Type modelType in GetDBTypes4Update())
+            {
+                SQLquerys.AddRange(migr.MigrateFromModel(modelType, repo._provider));
+            }
+            foreach (string line in SQLquerys)
+            {
+                bq.QueueForTransaction(new QueryCommand(line, repo._provider));
+                comments.AppendLine(line);
+            }
+
+            bq.ExecuteTransaction();
+            comments.AppendLine("Done");
+
+            Update();
+            comments.AppendLine("Update is done");
+        }
+
+        protected virtual IEnumerable<Type> GetDBTypes4Update()
+        {
+            return new Type[] { };
+        }
+
+        protected virtual IEnumerable<string> GetDBCommands4Update()
+        {
+            return new string[] { };
+        }
+
+        protected virtual void Update()
+        {
+        }
+    }
+
+    public class UpdateTo2 : UpdateToVersion
+    {
+        protected override IEnumerable<Type> GetDBTypes4Update()
+        {
+            return new[]
+                       {
+                           typeof(ReagentSerie),
+                           typeof(Methodic)
+                       };
+        }
+    }
+}
