@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SubSonic;
-using SubSonic.Utilities;
 using SubSonic.Schema;
 using System.Collections;
 using System.ComponentModel;

@@ -501,7 +501,7 @@ namespace DataAccess.Entities {
             LambdaExpression exp = column;
             SqlQuery result = new Delete<T>(Provider);
             result = result.From<T>();
-            Constraint c = exp.ParseConstraint();
+            SubSonic.Query.Constraint c = exp.ParseConstraint();
             result.Constraints.Add(c);
             return result;
         }

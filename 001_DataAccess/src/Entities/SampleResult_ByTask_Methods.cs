@@ -1,9 +1,6 @@
 using System.Linq.Expressions;
-using DataAccess.Repository;
 using SubSonic.Repository;
-using System.Data.SqlClient;
 using SubSonic;
-using SubSonic.Utilities;
 using System.Collections.Generic;
 
 namespace DataAccess.Entities{

@@ -1,0 +1,41 @@
+namespace DataAccess.Entities;
+
+/// <summary>
+/// Row of SampleTaskProvider: a sample with one of its results still to be authorized. The sample
+/// and patient columns come through Sample_Patient (Id, Prefix, Number, Suffix, IdPatient,
+/// PatientExtId, and AdditionalInfo, which the query fills from the patient); the properties below
+/// take the other aliases of SampleTaskProvider.NewQuery.
+/// </summary>
+public class SampleTask : Sample_Patient {
+    /// <summary>
+    /// Patients.Info of the sample's patient; null when the sample has no patient.
+    /// </summary>
+    public string Info { get; set; }
+
+    /// <summary>
+    /// Methodics.ShortName of the ordered methodic.
+    /// </summary>
+    public string MethodicName { get; set; }
+
+    public long IdMethodic { get; set; }
+
+    /// <summary>
+    /// SampleResults.ResultStatus (a DataAccess.Enums.ResultStatus value).
+    /// </summary>
+    public int ResultStatus { get; set; }
+
+    /// <summary>
+    /// SampleResults.IdTask: the device task that produced the result.
+    /// </summary>
+    public long IdTask { get; set; }
+
+    /// <summary>
+    /// SampleResults.Id.
+    /// </summary>
+    public long IdResult { get; set; }
+
+    /// <summary>
+    /// SampleOrders.Id.
+    /// </summary>
+    public long IdOrder { get; set; }
+}
