@@ -224,11 +224,7 @@ public class Delete<T> : SqlQuery where T : new() {
 }
 
 public class Insert {
-    public Insert(IDataProvider provider) {
-        Provider = provider;
-    }
-
-    public IDataProvider Provider { get; }
+    public Insert(IDataProvider provider) { }
 }
 
 /// <summary>Set(o => o.A == x &amp;&amp; o.B == y) assigns x to A and y to B in every row.</summary>
@@ -297,13 +293,6 @@ public class Constraint {
         return Query;
     }
 
-    /// <summary>An empty list excludes no row.</summary>
-    public SqlQuery NotIn(IEnumerable list) {
-        op = "NOT IN";
-        values = list;
-        return Query;
-    }
-
     internal string Render(SqlQuery query, List<object> args) {
         if (lambda != null) {
             var rowType = lambda.Parameters[0].Type;
@@ -313,7 +302,7 @@ public class Constraint {
         if (subquery != null) return name + " " + op + " (" + subquery.Build(args, true) + ")";
         if (values != null) {
             var items = values.Cast<object>().ToList();
-            if (items.Count == 0) return op == "IN" ? "1 = 0" : "1 = 1";
+            if (items.Count == 0) return "1 = 0";
             return name + " " + op + " (" + string.Join(", ", items.Select(v => ExpressionWriter.Parameter(v, args))) + ")";
         }
         if (value == null) return name + (op == "=" ? " IS NULL" : " IS NOT NULL");
