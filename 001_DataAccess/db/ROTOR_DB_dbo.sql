@@ -829,3 +829,8 @@ INSERT INTO `DBVersions` (`Version`, `Comments`) VALUES
 -- The first administrator, to log in with and create the other users (login admin, password admin).
 INSERT INTO `Users` (`Login`, `Password`, `Info`, `Rights`, `CreatedOn`, `ModifiedOn`) VALUES
   ('admin', 'admin', 'Администратор', 1, NOW(), NOW());
+
+-- The analyser the program starts with: its model, whose unit layout the description file
+-- Rotor.txt in the device data folder gives (see stubs/DeviceDriverLib), and one device of it.
+INSERT INTO `DeviceModels` (`Name`, `DLLPath`, `CreatedOn`, `ModifiedOn`) VALUES ('Rotor', 'Rotor.txt', NOW(), NOW());
+INSERT INTO `Devices` (`Name`, `IdModel`, `Status`, `CreatedOn`, `ModifiedOn`) VALUES ('Rotor', 1, 0, NOW(), NOW());

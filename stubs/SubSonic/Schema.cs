@@ -71,6 +71,7 @@ public class DatabaseColumn : IColumn {
 
 /// <summary>A record that knows whether it came from the database.</summary>
 public interface IActiveRecord {
+    void Save();
     void SetIsNew(bool state);
     void SetIsLoaded(bool state);
 }

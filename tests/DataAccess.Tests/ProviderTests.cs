@@ -9,14 +9,14 @@ namespace DataAccess.Tests;
 
 public class ProviderTests {
     [Fact]
-    public void SampleTaskProvider_ListsNewResultsOfTheTask_LessMinusItems_APageAtATime() {
+    public void SampleTaskProvider_ListsAuthorizedResultsOfTheTask_LessMinusItems_APageAtATime() {
         var methodic = Rows.Methodic();
         var task = Rows.Task();
         var patient = Rows.Patient();
         var samples = Enumerable.Range(0, 3).Select(_ => Rows.Sample(patient)).ToList();
-        var results = samples.Select(s => Rows.Result(Rows.Order(s, methodic), task, ResultStatus.New)).ToList();
-        Rows.Result(Rows.Order(Rows.Sample(), methodic), task, ResultStatus.Authorized);
-        Rows.Result(Rows.Order(Rows.Sample(), methodic), Rows.Task(), ResultStatus.New);
+        var results = samples.Select(s => Rows.Result(Rows.Order(s, methodic), task, ResultStatus.Authorized)).ToList();
+        Rows.Result(Rows.Order(Rows.Sample(), methodic), task, ResultStatus.New);
+        Rows.Result(Rows.Order(Rows.Sample(), methodic), Rows.Task(), ResultStatus.Authorized);
 
         var provider = new SampleTaskProvider { IdTask = task.Id };
         Assert.Equal(3, provider.FetchCount());

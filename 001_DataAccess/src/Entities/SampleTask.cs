@@ -1,7 +1,7 @@
 namespace DataAccess.Entities;
 
 /// <summary>
-/// Row of SampleTaskProvider: a sample with one of its results still to be authorized. The sample
+/// Row of SampleTaskProvider: a sample with one of its authorized results. The sample
 /// and patient columns come through Sample_Patient (Id, Prefix, Number, Suffix, IdPatient,
 /// PatientExtId, and AdditionalInfo, which the query fills from the patient); the properties below
 /// take the other aliases of SampleTaskProvider.NewQuery.

@@ -11,6 +11,7 @@ namespace DataAccess.Enums {
         Disabled,
         Active,
         WillBeDeleted,
-        NotSupported
+        NotSupported,
+        New
     }
 }

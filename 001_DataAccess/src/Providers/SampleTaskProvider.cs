@@ -43,7 +43,7 @@ public class SampleTaskProvider : ItemsProvider<SampleTask> {
                     .InnerJoin<SampleResult>(SampleOrdersTable.IdColumn, SampleResultsTable.IdOrderColumn)
                     .LeftOuterJoin<Patient>(SamplesTable.IdPatientColumn, PatientsTable.IdColumn)
                     .InnerJoin<Methodic>(SampleOrdersTable.IdMethodicColumn, MethodicsTable.IdColumn)
-                    .Where(SampleResultsTable.ResultStatusColumn).IsEqualTo((int)ResultStatus.New)
+                    .Where(SampleResultsTable.ResultStatusColumn).IsEqualTo((int)ResultStatus.Authorized)
                     ;
     }
 

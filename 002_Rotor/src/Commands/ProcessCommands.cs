@@ -101,7 +101,7 @@ namespace Rotor.Commands
             CancelResultAuthorization = new RoutedUICommand("CancelResultAuthorization", "CancelResultAuthorization", typeof(ProcessCommands));
             CancelAllResultAuthorization = new RoutedUICommand("CancelAllResultAuthorization", "CancelAllResultAuthorization", typeof(ProcessCommands));
             RepeatAnalyze = new RoutedUICommand("RepeatAnalyze", "RepeatAnalyze", typeof(ProcessCommands));
-            RepeatTaskAnalyze = new RoutedUICommand("RepeatAnalyze", "RepeatAnalyze", typeof(ProcessCommands));
+            RepeatTaskAnalyze = new RoutedUICommand("RepeatTaskAnalyze", "RepeatTaskAnalyze", typeof(ProcessCommands));
             SetCalibrationRun = new RoutedUICommand("SetCalibrationRun", "SetCalibrationRun", typeof(ProcessCommands));
             RegisterNewSerie = new RoutedUICommand("RegisterNewSerie", "RegisterNewSerie", typeof(ProcessCommands));
             RepeatAnalyze4All = new RoutedUICommand("RepeatAnalyze4All", "RepeatAnalyze4All", typeof(ProcessCommands));

@@ -1,9 +1,14 @@
 using System;
+using System.Collections;
 
 namespace Rotor.CommonControls
 {
     public interface ISimpleGridViewModel
     {
+        /// <summary>
+        /// The rows the grid shows.
+        /// </summary>
+        IEnumerable Items { get; }
         object SelectedItem { get; set; }
         void SelectedItemEdited();
         /// <summary>

@@ -197,7 +197,7 @@ namespace Rotor.CommonControls
             DependencyProperty.Register("PositionGroupInfoTemplate",
                 typeof(DataTemplate),
                 typeof(RotorPresentor),
-                new PropertyMetadata(OnPositionTemplateChanged));
+                new PropertyMetadata(OnPositionGroupInfoTemplateChanged));
 
         public DataTemplate PositionGroupInfoTemplate
         {
@@ -450,8 +450,9 @@ namespace Rotor.CommonControls
         private void InvalidateRotorGroups()
         {
             cnvsInfo.Children.Clear();
+            cnvsGroups.Children.Clear();
             groupControllers.Clear();
-            // Only assigning a new collection rebuilds groups. Adding to the existing
+            // Only assigning a new collection or template rebuilds groups. Adding to the existing
             // ObservableCollection does not, since CollectionChanged is not handled.
             var source = (ObservableCollection<RotorPositionGroup>)GetValue(PositionGroupsProperty);
             if (source != null)
@@ -565,6 +566,7 @@ namespace Rotor.CommonControls
         }
         private void OnPositionGroupInfoTemplateChanged(DependencyPropertyChangedEventArgs e)
         {
+            InvalidateRotorGroups();
         }
 
         private void OnFixRadiusChanged(DependencyPropertyChangedEventArgs e)

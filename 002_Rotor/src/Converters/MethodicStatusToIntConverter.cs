@@ -1,4 +1,5 @@
 using DataAccess.Enums;
+using Utilities.Converters;
 
 namespace Rotor.Converters
 {

@@ -29,14 +29,15 @@ namespace Rotor.Converters
         public object ConvertBack(object value, Type targetType, object parameter,
             CultureInfo culture)
         {
-            // A null value means the checkbox is indeterminate and maps back to DontKnow; the
-            // nullable cast lets that case through instead of failing on an unboxed bool.
+            // A null value means the checkbox is indeterminate and maps back to Used, the visible
+            // value shown that way; the nullable cast lets that case through instead of failing on
+            // an unboxed bool.
             bool? res = (bool?) value;
             return res.HasValue
                 ? res.Value
                     ? UsabilityForCalibration.HaveTo
                     : UsabilityForCalibration.CanBe
-                : UsabilityForCalibration.DontKnow;
+                : UsabilityForCalibration.Used;
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using DataAccess.Entities;
 using SubSonic.Repository;
-using Utilities.Logger;
 
 namespace Rotor.Versions
 {

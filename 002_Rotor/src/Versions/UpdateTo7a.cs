@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using DataAccess.Config;
-using SubSonic.Query.Shared.ValueObjects;
 using DataAccess.Entities;
 using Rotor.Properties;
-using ControlLibrary;
 
 namespace Rotor.Versions
 {

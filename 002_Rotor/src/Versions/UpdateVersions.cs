@@ -8,7 +8,6 @@ using System;
 using System.Text;
 using System.Collections;
 using System.Windows.Forms;
-using Utilities.Settings.AppSetting;
 
 namespace Rotor.Versions
 {
@@ -35,7 +34,7 @@ namespace Rotor.Versions
         public void Update(SimpleRepository repo)
         {
             BatchQuery bq = new BatchQuery(repo._provider);
-            Migrator migr = new Migrator(Assembly.GetExecutingAssembly());
+            SubSonic.Schema.Migrator migr = new SubSonic.Schema.Migrator(Assembly.GetExecutingAssembly());
 
             List<string> SQLquerys = new List<string>();
             SQLquerys.AddRange(GetDBCommands4Update());

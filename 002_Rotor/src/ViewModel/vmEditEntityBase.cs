@@ -20,7 +20,7 @@ namespace Rotor.ViewModel
         protected virtual void OnRecordSaved(EntityType rec)
         {
             if (RecordSaved != null)
-                RecordSaved(this, new RecordSavedEventArgs<EntityType>(entity));
+                RecordSaved(this, new RecordSavedEventArgs<EntityType>(rec));
         }
 
         #region Properties

@@ -3,7 +3,6 @@ using Rotor.Properties;
 using DataAccess.Entities;
 using Utilities.DataVirtualization;
 using Utilities.MVVM;
-using Utilities.DataFilter;
 using System.Windows;
 using System.Windows.Controls;
 using System.Collections.Generic;

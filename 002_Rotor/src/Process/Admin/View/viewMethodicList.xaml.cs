@@ -2,6 +2,7 @@ using System.Windows.Controls;
 using Rotor.Process.Admin.ViewModel;
 using System.Windows.Input;
 using Microsoft.Win32;
+using DataAccess.Entities;
 
 namespace Rotor.Process.Admin.View
 {
@@ -13,6 +14,14 @@ namespace Rotor.Process.Admin.View
         public viewMethodicList()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// A print template is chosen for the selected methodic.
+        /// </summary>
+        private void ChooseBlankFileCmd_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = DataContext != null && ((vmMethodicList)DataContext).SelectedEntity != null;
         }
 
         /// <summary>
@@ -55,5 +64,13 @@ namespace Rotor.Process.Admin.View
             }
         }
 
+        /// <summary>
+        /// A committed row edit (the status) is written at once.
+        /// </summary>
+        private void datagrid_RowEditEnding(object sender, DataGridRowEditEndingEventArgs e)
+        {
+            if (e.EditAction == DataGridEditAction.Commit)
+                ((vmMethodicList)DataContext).SaveMethodic((Methodic)e.Row.Item);
+        }
     }
 }

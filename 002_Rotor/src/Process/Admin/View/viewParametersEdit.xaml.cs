@@ -2,10 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interop;
-using Utilities.MVVM;
 
 using Rotor.Process.Admin.ViewModel;
-using View = Rotor.Process.Admin.ViewModel.View;
 
 
 namespace Rotor.Process.Admin.View
@@ -47,6 +45,10 @@ namespace Rotor.Process.Admin.View
 
 		private void Save_Executed(object sender, ExecutedRoutedEventArgs e)
 		{
+			// A code still being typed in a grid is committed first, so that it is saved too.
+			dgMethodics.CommitEdit(DataGridEditingUnit.Row, true);
+			dgMethodicResults.CommitEdit(DataGridEditingUnit.Row, true);
+			dgResultValues.CommitEdit(DataGridEditingUnit.Row, true);
 			((vmParametersEdit)DataContext).OnSaveExecute();
 		}
 
@@ -55,8 +57,14 @@ namespace Rotor.Process.Admin.View
 			((vmParametersEdit)DataContext).OnCancelExecute();
 		}
 
+		/// <summary>
+		/// The command parameter names the folder setting the chosen folder goes to.
+		/// </summary>
 		private void ChooseDirectory_OnExecuted(object sender, ExecutedRoutedEventArgs e)
 		{
+			var dlg = new Microsoft.Win32.OpenFolderDialog();
+			if (dlg.ShowDialog().Equals(true))
+				((vmParametersEdit)DataContext).ChooseDirectory((string)e.Parameter, dlg.FolderName);
 		}
 
 		private void OpenConfig_OnExecuted(object sender, ExecutedRoutedEventArgs e)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using ControlLibrary.DataGridExtensions.DataGridFilters;
 using DataAccess.Entities;
 using Rotor.Process.Admin.ViewModel;
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Microsoft.Windows.Controls.Primitives;
 using Rotor.Process.Admin.ViewModel;
 
 namespace Rotor.Process.Admin.View

@@ -3,23 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccess.Entities;
 using DataAccess.Providers;
-using Rotor.Process.Entities;
-using CommonLib;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.IO;
 using Microsoft.Win32;
 using System.Diagnostics;
-using CommonLib.Functions;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Data;
-using SubSonic;
 using SubSonic.Query;
 using SubSonic.DataProviders;
 using MethodicDescriptionLib;
-using ControlLibrary;
 using System.Windows;
-using CommonLib.Events;
 using Rotor.Process.Admin.View;
 using ControlLibrary.Popups;
 using Rotor.ViewModel;
@@ -36,12 +30,99 @@ namespace Rotor.Process.Admin.ViewModel
             DisplayName = Properties.Resources.MethodicsEditText;
         }
 
+        /// <summary>
+        /// The statuses a methodic can be given in the list, as number and text.
+        /// </summary>
+        public static IList<KeyValuePair<int, string>> Statuses { get; } =
+            Enum.GetValues(typeof(DataAccess.Enums.MethodicStatus)).Cast<DataAccess.Enums.MethodicStatus>()
+                .Select(o => new KeyValuePair<int, string>((int)o, DataAccess.Enums.MethodicStatusEnumConverter.Convert(o))).ToList();
+
+        /// <summary>
+        /// Imports a methodic package: an archive that holds one methodic archive (.mca) per
+        /// methodic, beside the filter functions and biomaterials they share. The shared parts are
+        /// imported while the package is read; each methodic archive is unpacked into a temporary
+        /// folder under its own name, which ImportMethodic(string) needs to find its descriptor,
+        /// and is then imported as if it had been chosen alone.
+        /// </summary>
         public void ImportMethodics(string methodicFile)
         {
+            string tempFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var methodicFiles = new List<string>();
+            try
+            {
+                try
+                {
+                    ProgressBarDialog.Show();
+                    Directory.CreateDirectory(tempFolder);
+                    using (FileStream archiveInFile = new System.IO.FileStream(methodicFile, System.IO.FileMode.Open))
+                    {
+                        using (ZipInputStream zipStream = new ZipInputStream(archiveInFile))
+                        {
+                            ZipEntry entry;
+                            while ((entry = zipStream.GetNextEntry()) != null)
+                            {
+                                if (entry.Name == "FilterFunctions.mca")
+                                    ImportFilterFunctions(entry.Name, zipStream);
+                                else if (entry.Name == "Biomaterials.xml")
+                                    ImportBiomaterials(zipStream);
+                                else if (entry.Name.EndsWith(".mca", StringComparison.OrdinalIgnoreCase))
+                                {
+                                    string path = GetEntryPath(tempFolder, Path.GetFileName(entry.Name));
+                                    using (System.IO.FileStream streamWriter = System.IO.File.Create(path))
+                                        zipStream.CopyTo(streamWriter);
+                                    methodicFiles.Add(path);
+                                }
+                            }
+                        }
+                    }
+                    ProgressBarDialog.Hide();
+                }
+                catch (Exception)
+                {
+                    ProgressBarDialog.Hide();
+                    MessageBox.Show(Properties.Resources.ErrorMethodicImportMessage, ResourceLibrary.Resources.ResDictionaryText.WarningWord, MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
+
+                foreach (var file in methodicFiles)
+                    ImportMethodic(file);
+            }
+            finally
+            {
+                if (Directory.Exists(tempFolder))
+                    Directory.Delete(tempFolder, true);
+            }
         }
 
+        /// <summary>
+        /// Gives the selected methodic the chosen print template (blank): the file is copied into
+        /// the methodic's folder under MethodicFilesPath, where an imported template is unpacked,
+        /// and the methodic keeps that path.
+        /// </summary>
         public void ChooseBlank(string methodicFile)
         {
+            var methodic = SelectedEntity;
+            if (methodic == null)
+                return;
+
+            string folder = Path.Combine(Properties.Settings.Default.MethodicFilesPath, methodic.Id.ToString());
+            Directory.CreateDirectory(folder);
+            string path = GetEntryPath(folder, Path.GetFileName(methodicFile));
+            if (!string.Equals(Path.GetFullPath(methodicFile), Path.GetFullPath(path), StringComparison.OrdinalIgnoreCase))
+                File.Copy(methodicFile, path, true);
+
+            methodic.PrintTemplateFilePath = path;
+            methodic.Save();
+            Entities.Refresh();
+        }
+
+        /// <summary>
+        /// Writes a methodic edited in the list (its status).
+        /// </summary>
+        public void SaveMethodic(Methodic methodic)
+        {
+            if (methodic.IsDirty())
+                methodic.Save();
         }
 
         /// <summary>

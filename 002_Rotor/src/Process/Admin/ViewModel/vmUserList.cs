@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using DataAccess.Classes;
 using DataAccess.Providers;
 using Rotor.Process.Admin.View;
 using Rotor.Properties;

@@ -10,7 +10,6 @@ using DataAccess.Entities;
 using MethodicDescriptionLib;
 using Rotor.Process.Analysis.ViewModel;
 using Rotor.Properties;
-using AmpliCommonControls;
 
 namespace Rotor.Process.Analysis.View
 {

@@ -2,10 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Rotor.Process.Analysis.ViewModel;
-using Utilities.Helpers;
-using Utilities.MVVM.Messaging;
 using System.Windows.Controls.Primitives;
-using Rotor.Messages;
 using System.Diagnostics;
 using DataAccess.Entities;
 using Rotor.Commands;
@@ -127,7 +124,7 @@ namespace Rotor.Process.Analysis.View
 
         private void RecalculateOnFilterChanged_OnCanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = ((RunData)((FrameworkElement)sender).DataContext).CanRecalculate();
+            e.CanExecute = ((FrameworkElement)sender).DataContext is RunData && ((RunData)((FrameworkElement)sender).DataContext).CanRecalculate();
         }
     }
 }

@@ -3,17 +3,15 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using ControlLibrary.ColorControls;
 using ControlLibrary.DataGridExtensions;
 using ControlLibrary.DataGridExtensions.DataGridFilters;
-using ControlLibrary.DataGridExtensions.DataGridFilters.Filters;
 using Microsoft.Windows.Controls;
 using Rotor.Process.Analysis.ViewModel;
 using Utilities.Helpers;
-using Utilities.Logger;
-using Utilities.Utils;
 
 namespace Rotor.Process.Analysis.View
 {
@@ -45,6 +43,36 @@ namespace Rotor.Process.Analysis.View
         private void UnitSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ((ListBox)sender).SelectedItem = ((vmTaskRegistration)DataContext).SelectedUnit;
+        }
+
+        /// <summary>
+        /// Only a serie the user picks is handed to the view model. The list is refilled for each
+        /// methodic, which clears the selection; that clearing must not take the serie away from
+        /// the newly selected methodic.
+        /// </summary>
+        private void SerieSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var serie = ((ComboBox)sender).SelectedItem as DataAccess.Entities.ReagentSerie;
+            if (serie != null)
+            {
+                ((vmTaskRegistration)DataContext).SelectedReagentSerie = serie;
+            }
+        }
+
+        /// <summary>
+        /// A biomaterial the user picks for the position's sample is stored at once (through
+        /// Position.Biomaterial). The list is refilled when the sample changes, which clears the
+        /// selection; that clearing is not handed on.
+        /// </summary>
+        private void BiomaterialSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var comboBox = (ComboBox)sender;
+            var position = comboBox.DataContext as vmTaskRegistration.Position;
+            var biomaterial = comboBox.SelectedItem as DataAccess.Entities.Biomaterial;
+            if (position != null && biomaterial != null && !biomaterial.Equals(position.Biomaterial))
+            {
+                position.Biomaterial = biomaterial;
+            }
         }
 
         /// <summary>
@@ -145,8 +173,25 @@ namespace Rotor.Process.Analysis.View
             }
         }
 
+        /// <summary>
+        /// The context menu of the positions offers the colour dialog for the selected position.
+        /// </summary>
         private void SelectPositionColorClick(object sender, RoutedEventArgs e)
         {
+            SelectColorForCell(DataGridHelper.GetCell(dgPlace, dgPlace.SelectedIndex, 0));
+        }
+
+        /// <summary>
+        /// The colour cell carries the position's colour both ways, so a colour given to the cell
+        /// becomes the position's Background, which Save stores.
+        /// </summary>
+        private void PositionCell_Loaded(object sender, RoutedEventArgs e)
+        {
+            var cell = (DataGridCell)sender;
+            if (BindingOperations.GetBindingExpression(cell, Control.BackgroundProperty) == null)
+            {
+                cell.SetBinding(Control.BackgroundProperty, new Binding("Background") { Mode = BindingMode.TwoWay });
+            }
         }
 
         /// <summary>
@@ -249,7 +294,7 @@ namespace Rotor.Process.Analysis.View
                         if (obj != selectedRow)
                         {
                             DataGridHelper.GetRow(dgPlace, ((ItemCollection)dgPlace.Items).IndexOf(
-                                obj)).DetailsVisibility = Visibility.Collapsed;
+                                obj))?.DetailsVisibility = Visibility.Collapsed;
                         }
                     }
                 }
@@ -259,7 +304,7 @@ namespace Rotor.Process.Analysis.View
                     foreach (object obj in e.RemovedItems)
                     {
                         DataGridHelper.GetRow(dgPlace, ((ItemCollection)dgPlace.Items).IndexOf(
-                            obj)).DetailsVisibility = Visibility.Collapsed;
+                            obj))?.DetailsVisibility = Visibility.Collapsed;
                     }
                 }
             }

@@ -4,15 +4,9 @@ using DataAccess;
 using DataAccess.Entities;
 using Microsoft.Win32;
 using System.Windows;
-using DeviceDriverLib;
-using System.IO.Ports;
-using Rotor.Helpers;
 using System.ComponentModel;
 using Rotor.Properties;
-using Rotor.CommonControls.AssignTaskControl;
 using Rotor.Process.Analysis.View;
-using CalculationLib;
-using Rotor.Reports.DataSources;
 
 namespace Rotor.Process.Analysis.ViewModel
 {

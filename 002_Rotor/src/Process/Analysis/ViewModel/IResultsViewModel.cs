@@ -1,5 +1,4 @@
 using System.Windows;
-using Utilities.TypeConverters;
 using Rotor.Commands;
 
 namespace Rotor.Process.Analysis.ViewModel

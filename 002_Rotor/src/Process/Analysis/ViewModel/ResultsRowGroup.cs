@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Documents;
-using DataAccess.StoreEntities;
 using Utilities.FlowDocumentHelpers;
 
 namespace Rotor.Process.Analysis.ViewModel

@@ -6,10 +6,7 @@ using Utilities.MVVM;
 using DataAccess.Entities;
 using System.Windows;
 using Rotor.Commands;
-using Utilities;
 using System.Diagnostics;
-using Rotor.BusinessLayer;
-using Controls;
 using DataAccess.Enums;
 
 using Rotor.CommonControls.RepeatAnalyseDialog;
@@ -19,9 +16,7 @@ using DataAccess;
 
 using SubSonic.Query;
 using System.Windows.Controls;
-
-using Utilities.ListExtensions;
-using View = DataAccess.Entities.View;
+using System.Linq.Expressions;
 
 namespace Rotor.Process.Analysis.ViewModel
 {
@@ -36,6 +31,11 @@ namespace Rotor.Process.Analysis.ViewModel
         public void OnResultListPropertyChanged()
         {
             OnPropertyChanged(o => o.ResultList);
+        }
+
+        private void OnPropertyChanged(Expression<Func<RunResults, object>> e)
+        {
+            OnPropertyChanged<RunResults>(e);
         }
 
         private readonly RunData owner;
@@ -53,11 +53,11 @@ namespace Rotor.Process.Analysis.ViewModel
         #region Авторизация
 
         /// <summary>
-        /// Any parameter other than Authorize or Reject maps to ForAuthorize.
+        /// Any parameter other than Authorize or Reject maps to New.
         /// </summary>
         private static ResultStatus GetStatus(ValidateCommandParameter parameter)
         {
-            var status = ResultStatus.ForAuthorize;
+            var status = ResultStatus.New;
             switch (parameter)
             {
                 case ValidateCommandParameter.Authorize:
@@ -106,8 +106,8 @@ namespace Rotor.Process.Analysis.ViewModel
         }
 
         /// <summary>
-        /// Authorized counts toward Reject, Rejected toward Authorize, and ForAuthorize toward
-        /// both. Other statuses, such as Deleted, count toward neither. A null or empty set gives
+        /// Authorized counts toward Reject, Rejected toward Authorize, and New toward
+        /// both. Other statuses, such as Old, count toward neither. A null or empty set gives
         /// false.
         /// </summary>
         private static bool CanExecuteValidateCommand(ValidateCommandParameter parameter, IEnumerable<SampleResult_ByTask> results)
@@ -125,7 +125,7 @@ namespace Rotor.Process.Analysis.ViewModel
                     case ResultStatus.Rejected:
                         reject++;
                         break;
-                    case ResultStatus.ForAuthorize:
+                    case ResultStatus.New:
                         resAndIgnore++;
                         reject++;
                         break;
@@ -161,9 +161,9 @@ namespace Rotor.Process.Analysis.ViewModel
 
         private static bool CanExecuteRepeatAnalyseCommand(IEnumerable<SampleResult_ByTask> results)
         {
-            // Results already marked Deleted do not count. A null set, or one that is all Deleted,
+            // Results already marked Old do not count. A null set, or one that is all Old,
             // disables the command.
-            return results != null && results.Where(o => o.ResultStatus != (long)ResultStatus.Deleted).Count() > 0;
+            return results != null && results.Where(o => o.ResultStatus != (long)ResultStatus.Old).Count() > 0;
         }
 
         private void RepeatAnalyze(ICollection<SampleResult_ByTask> results)
@@ -178,7 +178,7 @@ namespace Rotor.Process.Analysis.ViewModel
             {
                 return;
             }
-            repeatsResults(data, results.Where(o => o.ResultStatus != (long)ResultStatus.Deleted));
+            repeatsResults(data, results.Where(o => o.ResultStatus != (long)ResultStatus.Old));
             OnPropertyChanged(o => ResultList);
         }
 
@@ -193,17 +193,17 @@ namespace Rotor.Process.Analysis.ViewModel
         }
 
         /// <summary>
-        /// Each result is marked Deleted, and its order (same sample and methodic) is reset to New
+        /// Each result is marked Old, and its order (same sample and methodic) is reset to New
         /// with no task methodic, so it can be scheduled again. The list makes sure an order shared
         /// by several results is saved once. A result with no matching order is still marked
-        /// Deleted.
+        /// Old.
         /// </summary>
         public static void repeatsResults(RepeatAnalyseData data, IEnumerable<SampleResult_ByTask> results)
         {
             var newSampleOrders = new List<SampleOrder>();
             foreach (var sampleResult in results)
             {
-                sampleResult.ResultStatus = (int)ResultStatus.Deleted;
+                sampleResult.ResultStatus = (int)ResultStatus.Old;
                 sampleResult.Save();
                 var currentSample = sampleResult;
                 var sampleOrder = newSampleOrders.SingleOrDefault(o => o.IdSample == currentSample.IdSample && o.IdMethodic == currentSample.IdMethodic);

@@ -1,7 +1,6 @@
 using Rotor.Process.Analysis;
 using System.Windows;
 using System.ComponentModel;
-using Utilities.TypeConverters;
 
 namespace Rotor.Process.Analysis.ViewModel
 {

@@ -3,6 +3,7 @@ using ControlLibrary.Popups;
 using DataAccess.Entities;
 using DataAccess.Enums;
 using Rotor.CommonControls;
+using Rotor.CommonControls.RepeatAnalyseDialog;
 using Rotor.Commands;
 using Rotor.Interoperability;
 using Rotor.Process.Analysis.View;
@@ -268,18 +269,18 @@ namespace Rotor.Process.Analysis.ViewModel
                 if (tskmthc.Serie != null)
                 {
                     currentrun.SerieLabel = string.Format(Resources.Serie + " {0}", tskmthc.Serie.Serie);
-                    // None unless the methodic allows calibration reuse, its status is 7 and its
-                    // reagents state is not 5. Otherwise the result is Forced or Yes when the
-                    // serie's calibration methodic is this one, chosen by the forced flag, and No
+                    // No unless the methodic allows calibration reuse, its status is 7 and its
+                    // reagents state is not 5. Otherwise the result is HaveTo or Used when the
+                    // serie's calibration methodic is this one, chosen by the forced flag, and CanBe
                     // when it is another one.
                     currentrun.CalibrationState = (tskmthc.Methodic.IsAllowReuseCalibration == 0 ||
                                                    tskmthc.Status != 7 || tskmthc.ReagentsState == 5)
-                                                      ? UsabilityForCalibration.None
+                                                      ? UsabilityForCalibration.No
                                                       : tskmthc.Serie.IdCalibrationTaskMethodic == tskmthc.Id
                                                             ? tskmthc.Serie.CalibrationTaskMethodicIsForced != 0
-                                                                  ? UsabilityForCalibration.Forced
-                                                                  : UsabilityForCalibration.Yes
-                                                            : UsabilityForCalibration.No;
+                                                                  ? UsabilityForCalibration.HaveTo
+                                                                  : UsabilityForCalibration.Used
+                                                            : UsabilityForCalibration.CanBe;
                 }
                 currentrun.Serie = tskmthc.Serie;
 
@@ -447,6 +448,8 @@ namespace Rotor.Process.Analysis.ViewModel
         /// <param name="ResultList">Список результатов</param>
         private void placeResults(IEnumerable<SampleResult_ByTask> ResultList)
         {
+            // The task tab keeps the full list, which LoadResults may have replaced.
+            Data[0].Results.OnResultListPropertyChanged();
             // Starts at 1 because the task tab keeps the full list.
             for (int i = 1; i < Data.Count; i++)
             {
@@ -681,7 +684,7 @@ namespace Rotor.Process.Analysis.ViewModel
         /// </summary>
         public void RepeatTaskAnalyze()
         {
-            RepeatAnalyseDialog.RepeatAnalyseData repeatdata = RepeatAnalyseDialog.RepeatAnalyseDialog.Show(Resources.WelcomeText, true);
+            RepeatAnalyseData repeatdata = RepeatAnalyseDialog.Show(Resources.WelcomeText, true);
             if (repeatdata != null)
             {
                 DeviceTask repeatTask = null;

@@ -15,7 +15,6 @@ using Rotor.Process.Analysis.View;
 using Rotor.Interoperability;
 using Rotor.CommonControls.RepeatAnalyseDialog;
 using Rotor.Commands;
-using Rotor.BusinessLayer;
 using Rotor.Properties;
 
 namespace Rotor.Process.Analysis.ViewModel
@@ -52,11 +51,11 @@ namespace Rotor.Process.Analysis.ViewModel
             App.EventsManager.OnRefreshTaskList += EventsManager_OnRefreshTaskList;
             App.EventsManager.OnTaskCompleted += EventsManager_OnTaskCompleted;
 			SelectedTaskList = new SafeNotifiedCollection<DeviceTask>();
-			// Shows only tasks that are neither Pending nor Performed and are not archived. The
+			// Shows only tasks that have run (status other than New) and are not archived. The
 			// filter hook adds the methodic or series join to this query.
 			var itemsProvider = new ItemsProvider<DeviceTask>
 									{
-										SearchExpression = o => o.Status != (long) DeviceTaskStatus.Pending && o.Status != (long) DeviceTaskStatus.Performed &&  o.IsArchived == 0
+										SearchExpression = o => o.Status != (long) DataAccess.Enums.DeviceTaskStatus.New &&  o.IsArchived == 0
 									};
 			itemsProvider.OnQueryConstructed += provider_OnQueryConstructed;
 			DeviceTasks = new VirtualizingCollection<DeviceTask>(itemsProvider);
@@ -152,6 +151,7 @@ namespace Rotor.Process.Analysis.ViewModel
 
         public void NewTask()
         {
+            ChangeContent(new vmTaskRegistration(null, App.DeviceModels[0]));
         }
 
         public void EditTask()
@@ -252,6 +252,11 @@ namespace Rotor.Process.Analysis.ViewModel
 		}
 
 		#endregion
+
+		private void OnPropertyChanged(Expression<Func<vmDoneDeviceTasksList, object>> e)
+		{
+			OnPropertyChanged<vmDoneDeviceTasksList>(e);
+		}
 
 		private Methodic filterMethodic;
 		private ReagentSerie filterSerie;

@@ -12,7 +12,6 @@ using System.Windows.Documents;
 using System.ComponentModel;
 using DataAccess;
 using System.IO;
-using Rotor.Model;
 using System.Windows;
 
 namespace Rotor.Process.Analysis.ViewModel
@@ -109,12 +108,12 @@ namespace Rotor.Process.Analysis.ViewModel
         {
             var provider = new ROTOR_DB_dboDB().Provider;
             // Selects the task methodics that use this serie and belong to tasks still waiting in
-            // ToExecute status.
+            // New status.
             var query = new SubSonic.Query.Select(provider).From<DataAccess.Entities.DeviceTaskMethodic>()
                 .Where(DataAccess.Entities.DeviceTaskMethodicsTable.IdTaskColumn)
                 .In(new SubSonic.Query.Select(provider, DeviceTasksTable.IdColumn).From<DeviceTask>()
                         .Where(o => 
-                            o.Status == (int)DeviceTaskStatuses.ToExecute)
+                            o.Status == (int)DataAccess.Enums.DeviceTaskStatus.New)
                 )
                 .And(DeviceTaskMethodicsTable.IdSerieColumn).IsEqualTo(Entity.Id);
 
@@ -152,7 +151,7 @@ namespace Rotor.Process.Analysis.ViewModel
                                 .Where(DeviceTaskMethodicsTable.IdTaskColumn)
                                 .In(new SubSonic.Query.Select(provider2, DeviceTasksTable.IdColumn).From<DeviceTask>()
                                         .Where(o =>
-                                            o.Status == (int)DeviceTaskStatuses.ToExecute))
+                                            o.Status == (int)DataAccess.Enums.DeviceTaskStatus.New))
                             )
                             .And(DataAccess.Entities.DeviceTaskMethodicsTable.IdSerieColumn).IsEqualTo(Entity.Id)
                         .ToList<DataAccess.Entities.DeviceTaskMethodic>()
@@ -263,6 +262,7 @@ namespace Rotor.Process.Analysis.ViewModel
                 }
             }
 
+            Barcodes = new List<string>(barcodes);
             OnPropertyChanged("ParameterRows");
             OnPropertyChanged("BarcodesRows");
             ForeBrash = Brushes.Black;

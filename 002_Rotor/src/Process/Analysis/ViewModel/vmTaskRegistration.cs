@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using ControlLibrary.Common;
 using ControlLibrary.Popups;
 using ControlLibrary.Popups.EditBoxes;
 using DataAccess;
@@ -13,21 +12,19 @@ using DataAccess.Enums;
 using DataAccess.Providers;
 using DeviceDriverLib;
 using MethodicDescriptionLib;
-using ResourceLibrary;
 using Rotor.CommonControls;
 using Rotor.Process.Analysis.View;
 using Rotor.Properties;
 using Rotor.ViewModel;
 using SubSonic.DataProviders;
 using SubSonic.Query;
-using Utilities.Controllers;
 using Utilities.DataVirtualization;
 using Utilities.MVVM;
 using System.Linq.Expressions;
 using Expression = System.Linq.Expressions.Expression;
-using Utilities.Converters;
 using System.Collections.ObjectModel;
 using CalculationLib;
+using DeviceModel = DeviceDriverLib.DeviceModel;
 
 namespace Rotor.Process.Analysis.ViewModel
 {
@@ -277,7 +274,7 @@ namespace Rotor.Process.Analysis.ViewModel
         public bool CanSelectPositions
         {
             // Reads Task.Status, so Task must be set; the constructor always sets it.
-            get { return SelectedGroup != null && SelectedUnit != null && Task.Status != (int)DeviceTaskStatus.Completed; }
+            get { return SelectedGroup != null && SelectedUnit != null && Task.Status != (int)DeviceTaskStatus.Checked; }
         }
 
         /// <summary>
@@ -328,8 +325,8 @@ namespace Rotor.Process.Analysis.ViewModel
                 {
                     methodicsList = new ObservableCollection<TaskMethodic>();
 
-                    // Methodics with status Completed or New are not offered.
-                    foreach (var methodic in Methodic.Find(o => o.IdCompatibility == SelectedGroup.Id && o.Status != (int)MethodicStatus.Completed && o.Status != (int)MethodicStatus.New))
+                    // Methodics with status NotSupported or New are not offered.
+                    foreach (var methodic in Methodic.Find(o => o.IdCompatibility == SelectedGroup.Id && o.Status != (int)MethodicStatus.NotSupported && o.Status != (int)MethodicStatus.New))
                     {
                         TaskMethodic taskMethodic = new TaskMethodic(methodic);
                         taskMethodic.DeviceTaskMethodic.Serie = methodic.LastUsedSerie;
@@ -912,6 +909,14 @@ namespace Rotor.Process.Analysis.ViewModel
             CanChangeGeneralData = true;
         }
 
+        /// <summary>
+        /// Raises PropertyChanged for the property the lambda reads, e.g. o =&gt; o.StepIndex.
+        /// </summary>
+        private void OnPropertyChanged(Expression<Func<vmTaskRegistration, object>> e)
+        {
+            OnPropertyChanged<vmTaskRegistration>(e);
+        }
+
         #region Внутренняя логика
 
         /// <summary>
@@ -1044,7 +1049,7 @@ namespace Rotor.Process.Analysis.ViewModel
             // used serie, so they can still be placed.
             if (SelectedGroup != null)
             {
-                var methodics = SelectedGroup.Methodics.Where(o => o.Status != (int)MethodicStatus.Completed && o.Status != (int)MethodicStatus.New).ToList();
+                var methodics = SelectedGroup.Methodics.Where(o => o.Status != (int)MethodicStatus.NotSupported && o.Status != (int)MethodicStatus.New).ToList();
                 var except = methodics.Except(methodicsList.Select(o => o.DeviceTaskMethodic.Methodic));
                 foreach (var methodic in except)
                 {
@@ -1615,7 +1620,7 @@ namespace Rotor.Process.Analysis.ViewModel
                 position.DeviceTaskMethodicPosition.Reagent = null;
                 if (position.Task != null)
                 {
-                    position.Task.ReagentsState = ReagentsState.None;
+                    position.Task.ReagentsState = ReagentsState.MethodicNotPlaced;
                     position.Task.SetDefaultColors();
                     position.Task = null;
                 }
@@ -1640,7 +1645,7 @@ namespace Rotor.Process.Analysis.ViewModel
             // state.
             if (!MethodicsPositions.Any(o => o.Task == taskMethodic))
             {
-                taskMethodic.ReagentsState = ReagentsState.None;
+                taskMethodic.ReagentsState = ReagentsState.MethodicNotPlaced;
                 return;
             }
 
@@ -1657,21 +1662,21 @@ namespace Rotor.Process.Analysis.ViewModel
                 var notPlaced = GetNotPlacedReagents(taskMethodic, reagents, E_ReagentType.Diluent, E_ReagentConstraint.Required);
                 if (notPlaced.Count() > 0)
                 {
-                    taskMethodic.ReagentsState = ReagentsState.DiluentRequired;
+                    taskMethodic.ReagentsState = ReagentsState.RequiredControlsNotPlaced;
                     return;
                 }
 
                 notPlaced = GetNotPlacedReagents(taskMethodic, reagents, E_ReagentType.Enzyme, E_ReagentConstraint.Required);
                 if (notPlaced.Count() > 0)
                 {
-                    taskMethodic.ReagentsState = ReagentsState.EnzymeRequired;
+                    taskMethodic.ReagentsState = ReagentsState.RequiredCalibratorsNotPlaced;
                     return;
                 }
 
                 notPlaced = GetNotPlacedReagents(taskMethodic, reagents, E_ReagentType.Diluent, E_ReagentConstraint.Using);
                 if (notPlaced.Count() > 0)
                 {
-                    taskMethodic.ReagentsState = ReagentsState.OptionalDiluentNotUsed;
+                    taskMethodic.ReagentsState = ReagentsState.ConditionnalyRequiredControlsNotPlaced;
                     return;
                 }
 
@@ -1682,21 +1687,21 @@ namespace Rotor.Process.Analysis.ViewModel
                     notPlaced = GetNotPlacedReagents(taskMethodic, reagents, E_ReagentType.Enzyme, E_ReagentConstraint.Using);
                     if (notPlaced.Count() > 0)
                     {
-                        taskMethodic.ReagentsState = ReagentsState.OptionalEnzymeNotUsed;
+                        taskMethodic.ReagentsState = ReagentsState.ConditionnalyRequiredCalibratorsNotPlaced;
                         return;
                     }
                 }
 
-                // Ok needs at least one sample position; with only reagent or reserved positions
-                // the state is HasNoSamplesOrWaterAdded.
+                // AllNeededPlaced needs at least one sample position; with only reagent or reserved
+                // positions the state is OnlyReagentsPlaced.
                 var positions = MethodicsPositions.Where(o => o.Task == taskMethodic && o.DeviceTaskMethodicPosition.IdSample != null);
                 if (positions.Count() == 0)
                 {
-                    taskMethodic.ReagentsState = ReagentsState.HasNoSamplesOrWaterAdded;
+                    taskMethodic.ReagentsState = ReagentsState.OnlyReagentsPlaced;
                 }
                 else
                 {
-                    taskMethodic.ReagentsState = ReagentsState.Ok;
+                    taskMethodic.ReagentsState = ReagentsState.AllNeededPlaced;
                 }
             }
         }
@@ -2002,7 +2007,7 @@ namespace Rotor.Process.Analysis.ViewModel
 
         void vmRegisterSerie_RecordSaved(object sender, RecordSavedEventArgs<ReagentSerie> e)
         {
-            SelectedTaskMethodicReagentSeries.Add(e.SavedRecord);
+            // The serie list is read from the database on each get, so it holds the saved serie.
             OnPropertyChanged(o => o.SelectedTaskMethodicReagentSeries);
             SelectedReagentSerie = e.SavedRecord;
             OnPropertyChanged(o => o.SelectedReagentSerie);
@@ -2318,7 +2323,7 @@ namespace Rotor.Process.Analysis.ViewModel
 
                         if (order != null)
                         {
-                            if (order.Status == (int)DataAccess.Enums.OrderStatus.Repeated && order.Reason != null)
+                            if (order.Status == (int)DataAccess.Enums.OrderStatus.Repeat && order.Reason != null)
                             {
                                 repeatReasonString = " (" + DataAccess.Enums.OrderRepeatReasonEnumConverter.Convert((DataAccess.Enums.OrderRepeatReason)order.Reason.Value) + ")";
                             }

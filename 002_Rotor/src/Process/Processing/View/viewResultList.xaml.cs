@@ -45,8 +45,8 @@ namespace Rotor.Process.Processing.View
         }
 
         /// <summary>
-        /// Both cancel commands end in DeAuthorizeResults, so which results are affected is decided
-        /// in the view model.
+        /// Cancels the authorization of the selected results; the "all" command below cancels it
+        /// for every listed result.
         /// </summary>
         private void CancelResultAuthorization_Executed(object sender, ExecutedRoutedEventArgs e)
         {
@@ -55,7 +55,7 @@ namespace Rotor.Process.Processing.View
 
         private void CancelAllResultAuthorization_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            ((vmResultsList)DataContext).DeAuthorizeResults();
+            ((vmResultsList)DataContext).DeAuthorizeAllResults();
         }
     }
 }

@@ -27,11 +27,11 @@ namespace Rotor.Process.Processing.ViewModel
 
             SelectedSamples = new ObservableCollection<SampleTask>();
             Samples = new VirtualizingCollection<SampleTask>(new SampleTaskProvider());
-            // Only tasks with status Sent are listed. Revoking authorization moves tasks back to
-            // Created, which drops them from this list on refresh.
+            // Only tasks with status Checked are listed. Revoking authorization moves tasks back to
+            // Burned, which drops them from this list on refresh.
             DeviceTasks = new VirtualizingCollection<DeviceTask>(new ItemsProvider<DeviceTask>()
                                                         {
-                                                            SearchExpression = o => o.Status == (int)DataAccess.Entities.Enumerations.DeviceTaskStatus.Sent
+                                                            SearchExpression = o => o.Status == (int)DataAccess.Enums.DeviceTaskStatus.Checked
                                                         });
             Patients = new VirtualizingCollection<Patient>(new ItemsProvider<Patient>());
             // Samples must already exist here, because this setter clears the provider ids and
@@ -265,33 +265,46 @@ namespace Rotor.Process.Processing.ViewModel
 
         public void DeAuthorizeResults()
         {
+            DeAuthorizeResults(SelectedSamples.ToList());
+        }
 
-            // Does nothing when no rows are selected.
-            if (SelectedSamples.Count == 0)
+        /// <summary>
+        /// Cancels the authorization of every result listed (those of the chosen task or patient).
+        /// </summary>
+        public void DeAuthorizeAllResults()
+        {
+            DeAuthorizeResults(Samples.ToList());
+        }
+
+        private void DeAuthorizeResults(IList<SampleTask> rows)
+        {
+
+            // Does nothing when no rows are given.
+            if (rows.Count == 0)
                 return;
 
             var sampleResults = new Select(new ROTOR_DB_dboDB().Provider).From<SampleResult>()
                         .Where(SampleResultsTable.IdColumn)
-                        .In(SelectedSamples.Select(o => o.IdResult))
+                        .In(rows.Select(o => o.IdResult))
                         .ExecuteTypedList<SampleResult>();
 
             foreach (var result in sampleResults)
             {
-                // Every selected result gets status 0 and is saved one by one.
+                // Every given result gets status 0 and is saved one by one.
                 result.ResultStatus = 0;
                 result.Save();
             }
 
             // data is refreshed in TaskVM, because device tasks are common
-            var tasks = new Select(new ROTOR_DB_dboDB().Provider).From<DeviceTask>().Where(DeviceTasksTable.IdColumn).In(SelectedSamples.Select(o => o.IdTask).Distinct()).ExecuteTypedList<DeviceTask>();
+            var tasks = new Select(new ROTOR_DB_dboDB().Provider).From<DeviceTask>().Where(DeviceTasksTable.IdColumn).In(rows.Select(o => o.IdTask).Distinct()).ExecuteTypedList<DeviceTask>();
 
             foreach (var deviceTask in tasks)
             {
-                // Only tasks still marked Sent go back to Created. Tasks in other states are left
+                // Only tasks still marked Checked go back to Burned. Tasks in other states are left
                 // unchanged but are still announced below.
-                if (deviceTask.Status == (int)DataAccess.Entities.Enumerations.DeviceTaskStatus.Sent)
+                if (deviceTask.Status == (int)DataAccess.Enums.DeviceTaskStatus.Checked)
                 {
-                    deviceTask.Status = (int)DataAccess.Entities.Enumerations.DeviceTaskStatus.Created;
+                    deviceTask.Status = (int)DataAccess.Enums.DeviceTaskStatus.Burned;
                     deviceTask.Save();
                 }
 
@@ -335,14 +348,13 @@ namespace Rotor.Process.Processing.ViewModel
         public void PrintSampleResults()
         {
             IEnumerable<long> ids = null;
-            // Task grouping prints every result attached to the task itself. Patient grouping
-            // prints the rows loaded in Samples. In sample grouping neither branch runs and the
-            // report gets null.
+            // Task grouping prints every result attached to the task itself. Patient and sample
+            // grouping print the rows loaded in Samples.
             if (IsGroupedByTasks)
             {
                 ids = SelectedTask.SampleResults.Select(o => o.Id);
             }
-            else if (IsGroupedByPatients)
+            else
             {
                 ids = Samples.Select(o => o.IdResult);
             }

@@ -5,13 +5,11 @@ using Rotor.Helpers;
 using Rotor.Process.Registration.ViewModel;
 using Rotor.Properties;
 using ControlLibrary.DataGridExtensions.DataGridFilters;
-using ControlLibrary.DataGridExtensions.DataGridFilters.Filters;
-using Microsoft.Windows.Controls;
 using System;
-using DataGrid = Microsoft.Windows.Controls.DataGrid;
-using DataGridBeginningEditEventArgs = Microsoft.Windows.Controls.DataGridBeginningEditEventArgs;
-using DataGridCellEditEndingEventArgs = Microsoft.Windows.Controls.DataGridCellEditEndingEventArgs;
-using DataGridEditAction = Microsoft.Windows.Controls.DataGridEditAction;
+using DataGrid = System.Windows.Controls.DataGrid;
+using DataGridBeginningEditEventArgs = System.Windows.Controls.DataGridBeginningEditEventArgs;
+using DataGridCellEditEndingEventArgs = System.Windows.Controls.DataGridCellEditEndingEventArgs;
+using DataGridEditAction = System.Windows.Controls.DataGridEditAction;
 
 namespace Rotor.Process.Registration.View
 {

@@ -20,9 +20,9 @@ namespace Rotor.Process.Registration.View
         /// The row is made the selection first because SaveBiomaterial acts on the selected
         /// biomaterial.
         /// </summary>
-        private void DgList_OnRowEditEnding(object sender, Microsoft.Windows.Controls.DataGridRowEditEndingEventArgs e)
+        private void DgList_OnRowEditEnding(object sender, System.Windows.Controls.DataGridRowEditEndingEventArgs e)
         {
-            if (e.EditAction == Microsoft.Windows.Controls.DataGridEditAction.Commit)
+            if (e.EditAction == System.Windows.Controls.DataGridEditAction.Commit)
             {
                 ((vmBiomaterialList)DataContext).SelectedBiomaterial = (Biomaterial)e.Row.Item;
                 ((vmBiomaterialList)DataContext).SaveBiomaterial();

@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Controls;
-using CommonControls.BaseClasses;
 using ControlLibrary.DataGridExtensions.DataGridFilters;
-using ControlLibrary.DataGridExtensions.DataGridFilters.Filters;
 using Rotor.Process.Registration.ViewModel;
-using Utilities.Logger;
-using Utilities.Utils;
 
 namespace Rotor.Process.Registration.View
 {

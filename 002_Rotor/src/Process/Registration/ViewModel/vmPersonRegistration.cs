@@ -8,6 +8,7 @@ using Rotor.Interoperability;
 using Rotor.Properties;
 using ControlLibrary.DataGridExtensions.DataGridFilters.Filters.DateTimeFilter;
 using System.Windows;
+using Utilities.MVVM;
 
 namespace Rotor.Process.Registration.ViewModel
 {
@@ -42,6 +43,14 @@ namespace Rotor.Process.Registration.ViewModel
         #endregion
 
         #region Конструктор
+        /// <summary>
+        /// Registration of a new person.
+        /// </summary>
+        public vmPersonRegistration()
+            : this(new Patient())
+        {
+        }
+
         public vmPersonRegistration(Patient person)
         {
             App.EventsManager.OnRefreshPatientSamples += EventsManager_OnRefreshSamples;
@@ -50,7 +59,7 @@ namespace Rotor.Process.Registration.ViewModel
             PersonSaved += delegate { };
 
             EditingPatient = new PatientWS(person);
-            DisplayName = person.IsNew() ? Resources.ChangePersonDataText : Resources.RegisterNewPersonText;
+            DisplayName = person.IsNew() ? Resources.RegisterNewPersonText : Resources.ChangePersonDataText;
             // The end date is extended by one day so that samples from the whole last day count.
             // With To on the 5th, samples up to the 6th at 00:00 match.
             SampleSearchExpression = (o) => o.CreatedOn >= SamplesShowFromDate && o.CreatedOn <= SamplesShowToDate.AddDays(1.0);
@@ -176,9 +185,10 @@ namespace Rotor.Process.Registration.ViewModel
                         {
                             Prefix = value.Prefix,
                             Number = value.Number,
-                            Suffix = value.Suffix
+                            Suffix = value.Suffix,
+                            CreatedOn = value.CreatedOn
                         };
-                        newpatientsample.BiomaterialName = newpatientsample.Biomaterial.Name;
+                        newpatientsample.BiomaterialName = newpatientsample.Biomaterial?.Name;
                         int i = -1;
                         SelectedSampleIndex = -1;
                         foreach (var item in Samples)

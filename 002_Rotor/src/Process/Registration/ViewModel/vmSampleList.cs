@@ -3,22 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 
-using ControlLibrary;
 using ControlLibrary.Popups;
 using DataAccess.Entities;
-using DataAccess.Entities.Archives;
-using DataAccess.Entities.Enumerations;
 using DataAccess.Providers;
-using Macro;
 
 using Rotor.Interoperability;
-using Rotor.Process.Common.View.Patient;
-using Rotor.Process.Common.View.Sample;
-using Rotor.Process.Common.ViewModel;
-using Rotor.Process.Common.ViewModel.Patient;
-using Rotor.Process.Common.ViewModel.Sample;
 using Rotor.Process.Registration.View;
-using Utilities;
 using Utilities.DataVirtualization;
 using Utilities.MVVM;
 
@@ -90,8 +80,9 @@ namespace Rotor.Process.Registration.ViewModel
         private void MainContent_SamplesFilterApplied()
         {
             // Once a filter is applied from the main content, the date range is dropped from the
-            // provider.
+            // provider and the list is read again, so the grid's own filter decides what is shown.
             provider.SearchExpression = null;
+            RefreshSamples();
         }
         #endregion // Constructors
 
@@ -166,7 +157,7 @@ namespace Rotor.Process.Registration.ViewModel
 
             foreach (var sample in SelectedSamples)
             {
-                methodicsprovider.SearchExpression = o => o.IdSample == sample.Id;
+                methodicsprovider.SearchExpression = o => o.SampleId == sample.Id;
                 // Dictionary.Add throws if the same sample appears twice in SelectedSamples.
                 // FetchAll runs immediately, so each pass queries with its own sample Id.
                 samplemetodics.Add(sample, methodicsprovider.FetchAll());

@@ -51,7 +51,7 @@ namespace Rotor.Process.Registration.ViewModel
             SelectedSampleIndex = -1;
             // The lambda reads SelectedSampleId each time the filter is evaluated, so changing the
             // selection retargets this provider without rebuilding it.
-            sampleMethodicsprovider = new SampleMethodicsProvider() { SearchExpression = o => o.IdSample == SelectedSampleId };
+            sampleMethodicsprovider = new SampleMethodicsProvider() { SearchExpression = o => o.SampleId == SelectedSampleId };
         }
 
         protected DateTime samplesShowFromDate;
@@ -386,7 +386,7 @@ namespace Rotor.Process.Registration.ViewModel
                                            ).FirstOrDefault();
             // Saving is cancelled only when such a sample exists.
             e.Args.Cancel = existedSample != null;
-            e.Args.Message = SampleCancelEditMessage.SampleExists;
+            e.Args.Message = SampleCancelEditMessage.SameFullIdExists;
         }
 
         public void DeleteOrder()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccess.Entities;
 using System.Windows;
-using Utilities;
 
 namespace Rotor.Process.Registration.ViewModel
 {
@@ -50,7 +49,7 @@ namespace Rotor.Process.Registration.ViewModel
 
             // The base check runs only when no duplicate is found in the local list.
             e.Args.Cancel = (existSample != null);
-            e.Args.Message = SampleCancelEditMessage.Exist;
+            e.Args.Message = SampleCancelEditMessage.SameFullIdExists;
 
             if (!e.Args.Cancel)
                 base.CheckupExistence(e);

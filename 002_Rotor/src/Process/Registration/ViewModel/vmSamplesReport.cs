@@ -4,20 +4,15 @@ using System.Linq;
 using DataAccess.Entities;
 using Utilities.MVVM;
 using SubSonic.Query;
-using Utilities.MVVM.Messaging;
-using Rotor.Messages;
-using Utilities.Dialogs;
 using Rotor.Properties;
 using System.Windows;
 using Rotor.Reports.DataSources;
 using Rotor.CommonControls;
 using System.Data;
-using DataAccess.BaseTypes;
 
 namespace Rotor.Process.Registration.ViewModel
 {
     using SubSonic.Query;
-    using Rotor.Reports.DataSources.dsSamplesMatrixTableAdapters;
     
     public class vmSamplesReport : MultiViewWorkspace<MSReportingReportViewer>
     {
@@ -41,11 +36,11 @@ namespace Rotor.Process.Registration.ViewModel
                 {
                     pbirthday = (DateTime)sr[ReportBySamplesTable.BirthdayColumn];
                 }
-                int id_patienta = -1;
+                long id_patienta = -1;
                 int psex = 0;
-                if (sr[ReportBySamplesTable.IdPatientAColumn] is int) // can be NULL==DbNull
+                if (sr[ReportBySamplesTable.IdPatientAColumn] is long) // can be NULL==DbNull
                 {
-                    id_patienta = (int)sr[ReportBySamplesTable.IdPatientAColumn];
+                    id_patienta = (long)sr[ReportBySamplesTable.IdPatientAColumn];
                     psex = (int)sr[ReportBySamplesTable.SexColumn];
                 }
                 SamplesNMethodics.SamplesNMethodics.AddSamplesNMethodicsRow(
@@ -61,7 +56,7 @@ namespace Rotor.Process.Registration.ViewModel
                     //Analite name
                     sr[ReportBySamplesTable.ShortNameColumn] as string,
                     //Статус результата для данного образца
-                    sr[ReportBySamplesTable.StatusColumn] as string,
+                    sr[ReportBySamplesTable.StatusColumn].ToString(),
                     sr[ReportBySamplesTable.CodeColumn] as string,
                     true
                     );
