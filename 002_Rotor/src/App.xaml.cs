@@ -54,9 +54,10 @@ namespace Rotor
                 };
             login.LoginSucceed += (s, args) => OpenMainWindow(args);
             login.RequestClose += (s, args) => window.Close();
+            // Closing the login without logging in ends the program.
             window.Closed += (s, args) =>
                 {
-                    if (MainWindow == null)
+                    if (mainViewModel == null)
                         Shutdown();
                 };
             window.Show();

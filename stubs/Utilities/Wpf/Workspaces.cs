@@ -5,24 +5,6 @@ using System.Windows.Input;
 
 namespace Utilities.MVVM;
 
-public class ObjectRelayCommand : ICommand {
-    readonly Action<object> execute;
-    readonly Predicate<object> canExecute;
-
-    public ObjectRelayCommand(Action<object> execute, Predicate<object> canExecute = null) {
-        this.execute = execute;
-        this.canExecute = canExecute;
-    }
-
-    public event EventHandler CanExecuteChanged {
-        add => CommandManager.RequerySuggested += value;
-        remove => CommandManager.RequerySuggested -= value;
-    }
-
-    public bool CanExecute(object parameter) => canExecute == null || canExecute(parameter);
-    public void Execute(object parameter) => execute(parameter);
-}
-
 public class RelayCommand<T> : ICommand {
     readonly Action<T> execute;
     readonly Predicate<T> canExecute;
@@ -39,6 +21,10 @@ public class RelayCommand<T> : ICommand {
 
     public bool CanExecute(object parameter) => canExecute == null || canExecute((T)parameter);
     public void Execute(object parameter) => execute((T)parameter);
+}
+
+public class ObjectRelayCommand : RelayCommand<object> {
+    public ObjectRelayCommand(Action<object> execute, Predicate<object> canExecute = null) : base(execute, canExecute) { }
 }
 
 /// <summary>A view model that can ask its host to close it.</summary>
