@@ -1,20 +1,31 @@
 using System.Linq;
 using DataAccess.Entities;
 using DataAccess.Enums;
+using DataAccess.Providers;
+using SubSonic.Query;
 using Xunit;
 
 namespace DataAccess.Tests;
 
 public class ViewTests {
     [Fact]
-    public void ReportBySample_ReadsARowPerOrderOfTheSample() {
+    public void ReportBySample_ReadsARowPerOrderOfTheSamplesAListSelects() {
         var methodic = Rows.Methodic();
         var patient = Rows.Patient();
         var sample = Rows.Sample(patient);
         Rows.Order(sample, methodic);
+        Rows.Order(Rows.Sample(patient), methodic);
 
-        var row = Assert.Single(ReportBySample.Find(o => o.sid == sample.Id));
-        Assert.Equal((sample.Prefix, patient.Id, patient.Info, methodic.Name, methodic.Code), (row.Prefix, row.IdPatientA, row.Info, row.methodicName, row.Code));
+        // As the sample list's report asks: the list's query, narrowed to the ids, selects the rows.
+        var samples = new ItemsProvider<Sample_Patient> { SearchExpression = o => o.Id == sample.Id }.GetQuery();
+        samples.SelectColumnList = new[] { Sample_PatientTable.IdColumnQualifiedName };
+        using var reader = new Select(new ROTOR_DB_dboDB().DataProvider).From<ReportBySample>()
+            .Where(ReportBySamplesTable.sidColumnQualifiedName).In(samples).ExecuteReader();
+
+        Assert.True(reader.Read());
+        Assert.Equal((sample.Id, sample.Prefix, patient.Id, patient.Info, methodic.Name, methodic.Code),
+                     ((long)reader["sid"], reader["Prefix"], reader["IdPatientA"], reader["Info"], reader["methodicName"], reader["Code"]));
+        Assert.False(reader.Read());
         Assert.Equal(methodic.Id, new ReportBySample(o => o.sid == sample.Id).mid);
     }
 
