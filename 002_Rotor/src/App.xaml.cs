@@ -71,6 +71,12 @@ namespace Rotor
 
             mainViewModel = new vmMain();
             MainWindow = new MainWindow { DataContext = mainViewModel };
+            // Workspaces finish their work when disposed (the journal deletes the tasks it hid).
+            MainWindow.Closed += (s, e) =>
+                {
+                    foreach (var workspace in mainViewModel.Workspaces.ToList())
+                        workspace.Dispose();
+                };
             ShutdownMode = ShutdownMode.OnMainWindowClose;
             MainWindow.Show();
         }

@@ -1,14 +1,14 @@
-using System.Linq;
+using DataAccess.Enums;
 
 namespace DataAccess.Entities;
 
 public partial class DeviceTask {
     /// <summary>
-    /// True when the task is stored (has an Id) and has run results, the measurements a
-    /// calculation works from. A task that was never run, or whose run gave nothing, cannot be
-    /// recalculated.
+    /// True when the task is stored (has an Id) and has run on the device (Burned or Checked), so
+    /// its run holds the measurements a calculation works from. A task that was never run, or
+    /// whose run failed, cannot be recalculated.
     /// </summary>
     public bool CanBeCalculated {
-        get { return Id > 0 && RunResults.Any(); }
+        get { return Id > 0 && (Status == (int)DeviceTaskStatus.Burned || Status == (int)DeviceTaskStatus.Checked); }
     }
 }

@@ -14,6 +14,12 @@ namespace DataAccess.Enums {
         New,
         Burned,
         Checked,
-        ErrorOnRun
+        ErrorOnRun,
+        /// <summary>
+        /// Waiting in the analyser and being performed by it: states of a run that the journal of
+        /// done tasks leaves out; the analyser stand-in runs a task in one go.
+        /// </summary>
+        Pending,
+        Performed
     }
 }

@@ -19,6 +19,8 @@ public class MethodicStatusEnumConverter : BasicEnumConverter<MethodicStatusEnum
                 return Resources.MethodicStatus_WaitForDelete;
             case MethodicStatus.NotSupported:
                 return Resources.MethodicStatus_DeletedByManufacturer;
+            case MethodicStatus.New:
+                return Resources.MethodicStatus_New;
         }
         return "";
     }

@@ -196,6 +196,15 @@ namespace DataAccess.Properties {
         }
         
         /// <summary>
+        ///   Ищет локализованную строку, похожую на Новая.
+        /// </summary>
+        public static string MethodicStatus_New {
+            get {
+                return ResourceManager.GetString("MethodicStatus_New", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Ищет локализованную строку, похожую на Исключена производителем.
         /// </summary>
         public static string MethodicStatus_DeletedByManufacturer {

@@ -48,7 +48,8 @@ public class SampleTaskProvider : ItemsProvider<SampleTask> {
     }
 
     protected override SqlQuery ConstructQuery() {
-        SqlQuery _query = AddOrderBy(NewQuery());
+        // A sample has a row per result: the result id keeps the pages apart.
+        SqlQuery _query = AddOrderBy(NewQuery()).OrderAsc(SampleResultsTable.IdColumnQualifiedName);
 
         //Тут указывается свой набор условий для данного конкретного справочника
         if (IdTask.HasValue)

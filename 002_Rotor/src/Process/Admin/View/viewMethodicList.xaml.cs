@@ -65,12 +65,16 @@ namespace Rotor.Process.Admin.View
         }
 
         /// <summary>
-        /// A committed row edit (the status) is written at once.
+        /// A committed row edit (the status) is written once the grid has put the new value into
+        /// the methodic, which happens after this event.
         /// </summary>
         private void datagrid_RowEditEnding(object sender, DataGridRowEditEndingEventArgs e)
         {
             if (e.EditAction == DataGridEditAction.Commit)
-                ((vmMethodicList)DataContext).SaveMethodic((Methodic)e.Row.Item);
+            {
+                var methodic = (Methodic)e.Row.Item;
+                Dispatcher.BeginInvoke(new System.Action(() => ((vmMethodicList)DataContext).SaveMethodic(methodic)));
+            }
         }
     }
 }

@@ -238,11 +238,11 @@ namespace Rotor.Process.Admin.ViewModel
                                 else
                                     if ((md != null) && (entry.Name == md.PrintTemplateFileName))
                                     {
-                                        // The folder named after md.Id is created only in the
-                                        // calculation function branch. The print template entry
-                                        // must therefore come after that entry, or File.Create has
-                                        // no folder to write into.
+                                        // The folder named after md.Id is also made here, for a
+                                        // methodic without a calculation function entry, or with
+                                        // that entry after the print template.
                                         printTemplateTempFileName = Path.Combine(Properties.Settings.Default.MethodicFilesPath, md.Id.ToString());
+                                        Directory.CreateDirectory(printTemplateTempFileName);
                                         printTemplateTempFileName = GetEntryPath(printTemplateTempFileName, entry.Name);
                                         using (System.IO.FileStream streamWriter = System.IO.File.Create(printTemplateTempFileName))
                                         {
@@ -1304,6 +1304,7 @@ namespace Rotor.Process.Admin.ViewModel
                 // Result columns and sources are deleted after the clause columns, which point at
                 // sources. The matrices themselves go last.
                 new Delete<MatrixResultColumn>(provider).Where(MatrixResultColumnsTable.IdMatrixColumn).In(matrixIds).Execute();
+                new Delete<MatrixBiomaterial>(provider).Where(MatrixBiomaterialTable.IdMatrixColumn).In(matrixIds).Execute();
                 new Delete<MatrixSource>(provider).Where(MatrixSourcesTable.IdMatrixColumn).In(matrixIds).Execute();
                 ResultInterpretationMatrix.Delete(o => o.IdMethodic == methodicId);
             }

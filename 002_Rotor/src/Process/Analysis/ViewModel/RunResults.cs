@@ -72,12 +72,12 @@ namespace Rotor.Process.Analysis.ViewModel
 
         /// <summary>
         /// Each result is saved on its own. A failure part-way leaves the earlier ones already
-        /// saved.
+        /// saved. Results replaced by a repeat (Old) keep their status.
         /// </summary>
         private void Validate(ValidateCommandParameter parameter, IEnumerable<SampleResult_ByTask> results)
         {
             var status = GetStatus(parameter);
-            foreach (var result in results)
+            foreach (var result in results.Where(o => o.ResultStatus != (int)ResultStatus.Old))
             {
                 result.ResultStatus = (int)status;
                 result.Save();
@@ -193,7 +193,7 @@ namespace Rotor.Process.Analysis.ViewModel
         }
 
         /// <summary>
-        /// Each result is marked Old, and its order (same sample and methodic) is reset to New
+        /// Each result is marked Old, and its order (same sample and methodic) is set to Repeat
         /// with no task methodic, so it can be scheduled again. The list makes sure an order shared
         /// by several results is saved once. A result with no matching order is still marked
         /// Old.
@@ -213,7 +213,7 @@ namespace Rotor.Process.Analysis.ViewModel
                     if(sampleOrder != null)
                     {
                         newSampleOrders.Add(sampleOrder);
-                        sampleOrder.Status = (int)OrderStatus.New;
+                        sampleOrder.Status = (int)OrderStatus.Repeat;
                         sampleOrder.Reason = (int)data.OrderRepeatReason;
                         sampleOrder.IdTaskMethodic = null;
                         sampleOrder.Comments = data.Comment;

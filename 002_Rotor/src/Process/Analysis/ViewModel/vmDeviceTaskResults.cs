@@ -200,6 +200,7 @@ namespace Rotor.Process.Analysis.ViewModel
                 }
             }
             ResultsVisibility = haveAnyResultsSaved ? Visibility.Visible : Visibility.Collapsed;
+            OnPropertyChanged("ResultsVisibility");
         }
 
         private void EventsManager_OnRefreshResultList(object sender, DataEventArgs<long> e)
@@ -413,7 +414,8 @@ namespace Rotor.Process.Analysis.ViewModel
             {
                 SubSonic.Query.Constraint sub = new Select(new ROTOR_DB_dboDB().Provider, 
                                                   SampleResultSetsTable.IdResultColumn + " AS IdResult",
-                                                  SampleResultSetsTable.ResultValueColumn + " AS ResultValue").
+                                                  SampleResultSetsTable.ResultValueColumn + " AS ResultValue",
+                                                  "IsError", "ErrorMessage").
                                         From<SampleResultSet>().
                                         Where(SampleResultSetsTable.IdResultColumn);
                 // One query for all result ids instead of one per result.
@@ -490,6 +492,8 @@ namespace Rotor.Process.Analysis.ViewModel
             {
                 haveAnyResultsSaved = true;
                 LoadResults();
+                ResultsVisibility = Visibility.Visible;
+                OnPropertyChanged("ResultsVisibility");
             }
             // From here on, closing the edit view no longer closes this workspace.
             sender.RequestClose -= vmEdit_RequestClose;
@@ -546,9 +550,10 @@ namespace Rotor.Process.Analysis.ViewModel
         {
             // Without saved results the task status is left as it is.
             if (!haveAnyResultsSaved) return;
-            // All is true on an empty list, so a task without results gets status 2. Any result
-            // whose status is neither 1 nor 2 sets the task back to 1.
-            if (Data[0].Results.ResultList.All(o => o.ResultStatus == 1 || o.ResultStatus == 2))
+            // All is true on an empty list, so a task without results gets status 2. Results
+            // replaced by a repeat (3) are done with; any other result that is neither 1 nor 2
+            // sets the task back to 1.
+            if (Data[0].Results.ResultList.All(o => o.ResultStatus == 1 || o.ResultStatus == 2 || o.ResultStatus == 3))
             {
                 taskWithResults.Status = 2;
             }
@@ -616,7 +621,7 @@ namespace Rotor.Process.Analysis.ViewModel
         /// <returns></returns>
         public bool CanRepeatAnalyze4All()
         {
-            return isNChecked && SelectedData != null && SelectedData.Results.CanExecuteRepeatAnalyzeCommand();
+            return isNChecked && SelectedData != null && SelectedData.Results.CanExecuteRepeatAnalyzeAllCommand();
         }
         #endregion
 

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using DataAccess;
 using DataAccess.Entities;
+using DataAccess.Enums;
 using DataAccess.Providers;
 using SubSonic.Query;
 using Utilities.MVVM;
@@ -51,11 +52,11 @@ namespace Rotor.Process.Analysis.ViewModel
             App.EventsManager.OnRefreshTaskList += EventsManager_OnRefreshTaskList;
             App.EventsManager.OnTaskCompleted += EventsManager_OnTaskCompleted;
 			SelectedTaskList = new SafeNotifiedCollection<DeviceTask>();
-			// Shows only tasks that have run (status other than New) and are not archived. The
+			// Shows only tasks that are neither Pending nor Performed and are not archived. The
 			// filter hook adds the methodic or series join to this query.
 			var itemsProvider = new ItemsProvider<DeviceTask>
 									{
-										SearchExpression = o => o.Status != (long) DataAccess.Enums.DeviceTaskStatus.New &&  o.IsArchived == 0
+										SearchExpression = o => o.Status != (long) DeviceTaskStatus.Pending && o.Status != (long) DeviceTaskStatus.Performed &&  o.IsArchived == 0
 									};
 			itemsProvider.OnQueryConstructed += provider_OnQueryConstructed;
 			DeviceTasks = new VirtualizingCollection<DeviceTask>(itemsProvider);
@@ -141,6 +142,8 @@ namespace Rotor.Process.Analysis.ViewModel
         protected void EditTask(DeviceTask task, bool noResults)
         {
 			var vm = new vmDeviceTaskResults(task, noResults);
+			// A closed results view drops its application-wide event handlers.
+			vm.RequestClose += (sender, e) => vm.Dispose();
 			ChangeContent(vm);
         }
 

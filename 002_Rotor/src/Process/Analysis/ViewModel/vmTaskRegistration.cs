@@ -81,8 +81,9 @@ namespace Rotor.Process.Analysis.ViewModel
             {
                 if (Task == null) return false;
                 // !IsNotLastStep holds at the last step, and also whenever general data may not be
-                // changed. Only a task still in status New can be run.
-                return !IsNotLastStep && Task.Status == (int)DeviceTaskStatus.New;
+                // changed. Only a task still in status New can be run, and only with a unit and a
+                // group chosen (the step tabs can be clicked past them), since Save needs both.
+                return !IsNotLastStep && Task.Status == (int)DeviceTaskStatus.New && CanSelectPositions;
             }
         }
 
@@ -199,7 +200,7 @@ namespace Rotor.Process.Analysis.ViewModel
                         {
                             // Confirmation is asked only when a position beyond the new capacity
                             // is assigned to a methodic, or when the unit is cleared.
-                            var positions = MethodicsPositions.Where(o => o.DeviceTaskMethodicPosition.PositionNum > value.Capacity && o.Task != null);
+                            var positions = MethodicsPositions.Where(o => o.Positions.Any(p => p.PositionNum > value.Capacity) && o.Task != null);
                             if (positions.Count() > 0)
                             {
                                 hasPlacedPositions = true;
@@ -220,18 +221,20 @@ namespace Rotor.Process.Analysis.ViewModel
                         }
                         else
                         {
-                            // Each pass removes the item at index value.Capacity, so the following
-                            // one shifts into it; the loop runs old capacity minus new capacity
-                            // times. ClearPositions first releases every position of that
-                            // methodic, including ones still within the new capacity.
-                            for (int i = value.Capacity; i < selectedUnit.Capacity; i++)
+                            // A merged row holds several numbers, so rows are found by number, not
+                            // by index. ClearPositions first releases every position of a methodic
+                            // placed past the new capacity, including ones still within it, and
+                            // splits its merged rows; then the rows past the capacity go.
+                            foreach (Position position in MethodicsPositions.Where(o => o.Task != null && o.Positions.Any(p => p.PositionNum > value.Capacity)).ToList())
                             {
-                                Position position = MethodicsPositions[value.Capacity];
                                 if (position.Task != null)
                                 {
                                     ClearPositions(position.Task);
                                 }
+                            }
 
+                            foreach (Position position in MethodicsPositions.Where(o => o.DeviceTaskMethodicPosition.PositionNum > value.Capacity).ToList())
+                            {
                                 MethodicsPositions.Remove(position);
                             }
                         }

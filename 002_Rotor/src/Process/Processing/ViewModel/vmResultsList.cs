@@ -328,8 +328,9 @@ namespace Rotor.Process.Processing.ViewModel
 
         public bool CanExecuteCmdWithAllResults()
         {
-            // Printing all results needs a chosen task or patient and at least one loaded row.
-            return (SelectedTask != null || SelectedPatient != null) && Samples.Count > 0;
+            // Printing all results needs a chosen task or patient and at least one loaded row. In
+            // the sample grouping a task or patient chosen before no longer limits the rows.
+            return !IsGroupedBySamples && (SelectedTask != null || SelectedPatient != null) && Samples.Count > 0;
         }
 
         public void PrintSelectedSampleResults()

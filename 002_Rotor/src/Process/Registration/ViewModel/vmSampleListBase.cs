@@ -352,7 +352,7 @@ namespace Rotor.Process.Registration.ViewModel
         {
             // An errored sample is remembered even after the selection moves on. All actions stay
             // blocked until that same sample clears IsError.
-            if (SelectedSampleIndex >= 0 && SelectedSample.IsError)
+            if (SelectedSampleIndex >= 0 && SelectedSample != null && SelectedSample.IsError)
                 ErroredSample = SelectedSample;
             return ErroredSample == null || !ErroredSample.IsError;
         }

@@ -122,6 +122,9 @@ namespace Rotor.Process.Registration.ViewModel
         protected override void DoRefreshSampleMethodics()
         {
             SampleMethodics.Clear();
+            // With no sample selected (an empty list, or the selection removed) there is nothing to show.
+            if (SelectedSample == null)
+                return;
 
             // Orders are loaded from the provider only on first display. The flag stops later
             // refreshes from adding them again.
@@ -204,9 +207,9 @@ namespace Rotor.Process.Registration.ViewModel
                 sample.Entity.Id = sample.Id = nextSampleId--;
             }
 
-            // Orders are rebuilt from SampleOrders, replacing the list. A missing IdTaskMethodic
-            // becomes -1.
-            if (sample.SampleOrders != null)
+            // Orders not loaded yet are built from SampleOrders; loaded ones hold the unsaved order
+            // changes and are kept. A missing IdTaskMethodic becomes -1.
+            if (sample.SampleOrders != null && !((T)sample.Entity).OrdersInitiated)
             {
                 ((T)sample.Entity).Orders.Clear();
                 foreach (var item in sample.SampleOrders)
