@@ -143,4 +143,14 @@ public class EntityTests {
         taskMethodic.IdMethodic = Rows.Methodic().Id;
         Assert.Empty(taskMethodic.ReactionMixes);
     }
+
+    [Fact]
+    public void DeviceTask_CanBeCalculated_OnlyOnceStoredAndRun() {
+        var task = new DeviceTask { Status = (int)Enums.DeviceTaskStatus.Burned };
+        Assert.False(task.CanBeCalculated);
+        task.Save();
+        Assert.True(task.CanBeCalculated);
+        task.Status = (int)Enums.DeviceTaskStatus.ErrorOnRun;
+        Assert.False(task.CanBeCalculated);
+    }
 }
