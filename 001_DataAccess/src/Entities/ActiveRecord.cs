@@ -27,7 +27,13 @@ public abstract class ActiveRecord<T> : IActiveRecord, INotifyPropertyChanged wh
     bool _isNew = true;
     bool _isLoaded;
 
-    protected ActiveRecord() : this(new ROTOR_DB_dboDB()) { }
+    /// <summary>
+    /// The database of the RotorCS connection, made once: every row read builds an entity, and the
+    /// query surface holds nothing a row could change.
+    /// </summary>
+    static readonly Lazy<ROTOR_DB_dboDB> defaultDb = new Lazy<ROTOR_DB_dboDB>(() => new ROTOR_DB_dboDB());
+
+    protected ActiveRecord() : this(defaultDb.Value) { }
 
     protected ActiveRecord(string connectionString, string providerName) : this(new ROTOR_DB_dboDB(connectionString, providerName)) { }
 
@@ -54,7 +60,7 @@ public abstract class ActiveRecord<T> : IActiveRecord, INotifyPropertyChanged wh
         OnPropertyChanged(name);
     }
 
-    static IRepository<T> GetRepo() => new SubSonicRepository<T>(new ROTOR_DB_dboDB());
+    static IRepository<T> GetRepo() => new SubSonicRepository<T>(defaultDb.Value);
 
     /// <summary>Inserts a new row, otherwise updates the row with this key.</summary>
     public void Save() {
@@ -94,10 +100,10 @@ public abstract class ActiveRecord<T> : IActiveRecord, INotifyPropertyChanged wh
     public static T SingleOrNew(Expression<Func<T, bool>> expression) => SingleOrDefault(expression) ?? new T();
 
     public static bool Exists(Expression<Func<T, bool>> expression) =>
-        new Select(new ROTOR_DB_dboDB().Provider).From<T>().Where(expression).GetRecordCount() > 0;
+        new Select(defaultDb.Value.Provider).From<T>().Where(expression).GetRecordCount() > 0;
 
     public static void Delete(Expression<Func<T, bool>> expression) {
-        new Delete<T>(new ROTOR_DB_dboDB().Provider).Where(expression).Execute();
+        new Delete<T>(defaultDb.Value.Provider).Where(expression).Execute();
     }
 
     /// <summary>The parent row with this key, read once and kept while the key stays the same.</summary>
