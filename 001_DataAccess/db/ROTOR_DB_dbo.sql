@@ -674,7 +674,6 @@ CREATE TABLE `ArchivedGraphComponentValues` (
   PRIMARY KEY (`Id`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Batch A views.
 -- Sample_Patient: every column of Samples plus the patient and biomaterial display columns that
 -- the code fills itself when a sample is edited (vmSampleListBase.cs:318-334):
 --   PatientInfo   = Patient.Info
@@ -707,9 +706,6 @@ SELECT
 FROM `ROTOR_DB_dbo`.`Samples`
   LEFT JOIN `ROTOR_DB_dbo`.`Patients` ON `ROTOR_DB_dbo`.`Samples`.`IdPatient` = `ROTOR_DB_dbo`.`Patients`.`Id`
   LEFT JOIN `ROTOR_DB_dbo`.`Biomaterials` ON `ROTOR_DB_dbo`.`Samples`.`IdBiomaterial` = `ROTOR_DB_dbo`.`Biomaterials`.`Id`;
-
--- Batch C views (MariaDB, database ROTOR_DB_dbo). Column aliases = the entity property names.
--- Each statement assumes the tables it names exist; the three views do not depend on each other.
 
 -- ResultList: the view of 002_Rotor/src/Versions/UpdateTo5.cs:15-49. Its SELECT is copied as it is;
 -- only the head "CREATE OR REPLACE DEFINER = 'root'@'localhost' VIEW ROTOR_DB_dbo.ResultList AS"
@@ -815,6 +811,14 @@ ALTER TABLE ArchivedResultFunctionParameterValues ADD CONSTRAINT FK_ArchivedResu
 ALTER TABLE ArchivedResultFunctionParameterValues ADD CONSTRAINT FK_ArchivedResultFunctionParameterValue_ArchivedSample FOREIGN KEY (IdSample) REFERENCES archivedsamples (Id);
 ALTER TABLE ArchivedGraphComponentValues ADD CONSTRAINT FK_ArchivedGraphComponentValue_DeviceTaskMethodic FOREIGN KEY (IdDeviceTaskMethodic) REFERENCES archiveddevicetaskmethodics (Id);
 ALTER TABLE ArchivedGraphComponentValues ADD CONSTRAINT FK_ArchivedGraphComponentValue_GraphComponent FOREIGN KEY (IdGraphComponent) REFERENCES graphcomponents (Id);
+
+-- A sample's orders, results and task positions are deleted with it (the program deletes a sample
+-- row alone).
+ALTER TABLE SampleOrders ADD CONSTRAINT SampleOrder_Sample_FK FOREIGN KEY (IdSample) REFERENCES samples (Id) ON DELETE CASCADE;
+ALTER TABLE SampleResults ADD CONSTRAINT SampleResult_Order_FK FOREIGN KEY (IdOrder) REFERENCES sampleorders (Id) ON DELETE CASCADE;
+ALTER TABLE SampleResultSets ADD CONSTRAINT SampleResultSet_Result_FK FOREIGN KEY (IdResult) REFERENCES sampleresults (Id) ON DELETE CASCADE;
+ALTER TABLE DeviceTaskMethodicPositions ADD CONSTRAINT DeviceTaskMethodicPosition_Sample_FK FOREIGN KEY (IdSample) REFERENCES samples (Id) ON DELETE CASCADE;
+ALTER TABLE ResultFunctionParameterValues ADD CONSTRAINT ResultFunctionParameterValue_Sample_FK FOREIGN KEY (IdSample) REFERENCES samples (Id) ON DELETE CASCADE;
 
 -- The steps of 002_Rotor/src/Versions, applied.
 INSERT INTO `DBVersions` (`Version`, `Comments`) VALUES

@@ -179,10 +179,6 @@ internal sealed class ExpressionWriter {
         switch (call.Method.Name) {
             case "Equals" when operands.Count == 2:
                 return Binary(ExpressionType.Equal, operands[0], operands[1]);
-            case "Contains" when call.Method.DeclaringType == typeof(string):
-                return Write(operands[0]) + " LIKE CONCAT('%', " + Write(operands[1]) + ", '%')";
-            case "StartsWith" when call.Method.DeclaringType == typeof(string):
-                return Write(operands[0]) + " LIKE CONCAT(" + Write(operands[1]) + ", '%')";
             case "Contains" when operands.Count == 2 && !ReadsRow(operands[0]):
                 var items = ((IEnumerable)Evaluate(operands[0])).Cast<object>().ToList();
                 return items.Count == 0 ? "1 = 0" : Write(operands[1]) + " IN (" + string.Join(", ", items.Select(v => Parameter(v, args))) + ")";

@@ -313,11 +313,9 @@ public class Constraint {
 public class QueryCommand {
     public QueryCommand(string sql, IDataProvider provider) {
         CommandSql = sql;
-        Provider = provider;
     }
 
     public string CommandSql { get; }
-    public IDataProvider Provider { get; }
 }
 
 /// <summary>

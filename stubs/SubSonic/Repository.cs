@@ -53,8 +53,7 @@ public class SubSonicRepository<T> : IRepository<T> where T : class, new() {
     public PagedList<T> GetPaged(string sortBy, int pageIndex, int pageSize) {
         var query = Select();
         if (!string.IsNullOrEmpty(sortBy)) query.OrderAsc(sortBy);
-        int total = query.GetRecordCount();
-        return new PagedList<T>(query.Paged(pageIndex + 1, pageSize).ExecuteTypedList<T>(), pageIndex, pageSize, total);
+        return new PagedList<T>(query.Paged(pageIndex + 1, pageSize).ExecuteTypedList<T>());
     }
 
     static object Get(T item, string property) => typeof(T).GetProperty(property)?.GetValue(item);
@@ -98,7 +97,7 @@ public class SubSonicRepository<T> : IRepository<T> where T : class, new() {
     }
 }
 
-public enum SimpleRepositoryOptions { Default, RunMigrations }
+public enum SimpleRepositoryOptions { RunMigrations }
 
 /// <summary>A repository over any class; with RunMigrations a class's table is created or completed before first use.</summary>
 public class SimpleRepository {

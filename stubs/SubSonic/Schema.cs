@@ -36,10 +36,8 @@ public class DatabaseSchema {
 public class DatabaseTable : ITable {
     public DatabaseTable(string tableName, IDataProvider provider) {
         Name = tableName;
-        Provider = provider;
     }
 
-    public IDataProvider Provider { get; }
     public string Name { get; }
     public string ClassName { get; set; }
     public string SchemaName { get; set; }
@@ -77,15 +75,7 @@ public interface IActiveRecord {
 }
 
 public class PagedList<T> : List<T> {
-    public PagedList(IEnumerable<T> items, int pageIndex, int pageSize, int totalCount) : base(items) {
-        PageIndex = pageIndex;
-        PageSize = pageSize;
-        TotalCount = totalCount;
-    }
-
-    public int PageIndex { get; }
-    public int PageSize { get; }
-    public int TotalCount { get; }
+    public PagedList(IEnumerable<T> items) : base(items) { }
 }
 
 /// <summary>
@@ -94,11 +84,7 @@ public class PagedList<T> : List<T> {
 /// public read-write scalar properties not marked SubSonicIgnore.
 /// </summary>
 public class Migrator {
-    public Migrator(Assembly assembly) {
-        Assembly = assembly;
-    }
-
-    public Assembly Assembly { get; }
+    public Migrator(Assembly assembly) { }
 
     public IEnumerable<string> MigrateFromModel(Type type, IDataProvider provider) {
         var table = provider.FindTable(type.Name);

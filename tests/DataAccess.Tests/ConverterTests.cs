@@ -9,9 +9,8 @@ public class ConverterTests {
     public void AnEnumShowsTheTextOfItsConverter_AndAValueWithoutTextShowsNothing() {
         var converter = TypeDescriptor.GetConverter(typeof(ReagentsState));
 
-        Assert.Equal(Properties.Resources.ReagentsState_SerieNotSelected, converter.ConvertToString(ReagentsState.SerieNotSelected));
-        Assert.False(string.IsNullOrEmpty(Properties.Resources.ReagentsState_SerieNotSelected));
+        Assert.Equal("Не выбрана серия реагентов.", converter.ConvertToString(ReagentsState.SerieNotSelected));
         Assert.Equal("", converter.ConvertToString(ReagentsState.MethodicNotPlaced));
-        Assert.Equal(Properties.Resources.DeviceTaskMethodicStatus_Green, DeviceTaskMethodicStatusEnumConverter.Convert(DeviceTaskMethodicStatus.Green));
+        Assert.Equal("Определено кол-во зеленных методик так как ни одной красной не найдено", DeviceTaskMethodicStatusEnumConverter.Convert(DeviceTaskMethodicStatus.Green));
     }
 }

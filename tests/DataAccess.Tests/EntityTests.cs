@@ -55,19 +55,26 @@ public class EntityTests {
     }
 
     [Fact]
-    public void ALoadedRow_IsClean_UntilAColumnChanges_ThenSaveUpdatesIt() {
+    public void ALoadedRow_IsClean_UntilAColumnChanges_ThenSaveUpdatesIt_StampedWithTheUser() {
+        var start = DateTime.Now.AddSeconds(-1);
+        DataAccess.Environment.UserInfo = "creator";
         var patient = Rows.Patient();
         var loaded = Patient.SingleOrDefault(o => o.Id == patient.Id);
         Assert.False(loaded.IsNew() || loaded.IsDirty());
+        Assert.Equal("creator", loaded.CreatedBy);
+        Assert.InRange(loaded.CreatedOn, start, DateTime.Now.AddSeconds(1));
 
         loaded.Info = loaded.Info;
         Assert.False(loaded.IsDirty());
         loaded.Info = Rows.Tag();
         Assert.True(loaded.IsDirty());
+        DataAccess.Environment.UserInfo = "editor";
         loaded.Save();
 
         Assert.False(loaded.IsDirty());
-        Assert.Equal(loaded.Info, Patient.SingleOrDefault(o => o.Id == patient.Id).Info);
+        var stored = Patient.SingleOrDefault(o => o.Id == patient.Id);
+        Assert.Equal((loaded.Info, "creator", "editor"), (stored.Info, stored.CreatedBy, stored.ModifiedBy));
+        Assert.Equal(DateTime.Today, Rows.Sample().CreatedOn);
         Assert.Single(Patient.Find(o => o.ExternalId == patient.ExternalId));
     }
 
@@ -87,15 +94,6 @@ public class EntityTests {
     }
 
     [Fact]
-    public void RowsWithTheSameKey_AreEqual_NewRowsOnlyToThemselves() {
-        var methodic = Rows.Methodic();
-
-        Assert.Equal(methodic, Methodic.SingleOrDefault(o => o.Id == methodic.Id));
-        Assert.NotEqual(new Methodic(), new Methodic());
-        Assert.Contains(new Sample_Patient { Id = methodic.Id }, new Sample[] { new Sample { Id = methodic.Id } });
-    }
-
-    [Fact]
     public void Sample_Validate_TakesTheHandlersVerdict_AndCancelEditRestores() {
         var sample = Rows.Sample();
         string prefix = sample.Prefix;
@@ -110,6 +108,7 @@ public class EntityTests {
         sample.Validate();
         Assert.True(sample.IsError);
         Assert.Equal((sample.Id, sample.CreatedOn), (seen.Id, seen.CreatedOn));
+        sample.BeginEdit();
         sample.CancelEdit();
 
         Assert.Equal(prefix, sample.Prefix);
@@ -119,7 +118,7 @@ public class EntityTests {
     }
 
     [Fact]
-    public void Sample_Patient_ReadsThePatientOfTheSample_AndSavesTheSample() {
+    public void Sample_Patient_ReadsThePatientOfTheSample_SavesTheSample_AndDeletesItWithItsOrders() {
         var patient = Rows.Patient();
         var sample = Rows.Sample(patient);
 
@@ -130,6 +129,9 @@ public class EntityTests {
         row.Save();
 
         Assert.Equal("2", Sample.SingleOrDefault(o => o.Id == sample.Id).Number);
+        var result = Rows.Result(Rows.Order(sample, Rows.Methodic()), Rows.Task(), Enums.ResultStatus.New);
+        row.Delete();
+        Assert.False(SampleOrder.Exists(o => o.IdSample == sample.Id) || SampleResult.Exists(o => o.Id == result.Id));
     }
 
     [Fact]

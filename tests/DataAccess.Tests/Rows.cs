@@ -29,13 +29,13 @@ static class Rows {
     public static Sample Sample(Patient patient = null) {
         var biomaterial = new Biomaterial { Name = Tag() };
         biomaterial.Save();
-        var sample = new Sample { Prefix = Tag(), Number = "1", IdBiomaterial = biomaterial.Id, IdPatient = patient?.Id, CreatedOn = DateTime.Today };
+        var sample = new Sample { Prefix = Tag(), Number = "1", Suffix = Tag(), SenderInfo = Tag(), SenderOrganization = Tag(), IdBiomaterial = biomaterial.Id, IdPatient = patient?.Id, CreatedOn = DateTime.Today };
         sample.Save();
         return sample;
     }
 
     public static Patient Patient() {
-        var patient = new Patient { Info = Tag(), AdditionalInfo = Tag(), ExternalId = Tag() };
+        var patient = new Patient { Info = Tag(), AdditionalInfo = Tag(), ExternalId = Tag(), Sex = 1 };
         patient.Save();
         return patient;
     }

@@ -13,7 +13,9 @@ public class ViewTests {
         var methodic = Rows.Methodic();
         var patient = Rows.Patient();
         var sample = Rows.Sample(patient);
-        Rows.Order(sample, methodic);
+        var order = Rows.Order(sample, methodic);
+        order.Status = (int)OrderStatus.Repeat;
+        order.Save();
         Rows.Order(Rows.Sample(patient), methodic);
 
         // As the sample list's report asks: the list's query, narrowed to the ids, selects the rows.
@@ -23,8 +25,13 @@ public class ViewTests {
             .Where(ReportBySamplesTable.sidColumnQualifiedName).In(samples).ExecuteReader();
 
         Assert.True(reader.Read());
-        Assert.Equal((sample.Id, sample.Prefix, patient.Id, patient.Info, methodic.Name, methodic.Code),
-                     ((long)reader["sid"], reader["Prefix"], reader["IdPatientA"], reader["Info"], reader["methodicName"], reader["Code"]));
+        // Each column the report reads, with values that differ from the others'.
+        Assert.Equal((sample.Id, sample.Prefix, sample.Number, sample.Suffix, sample.SenderInfo, sample.SenderOrganization, sample.CreatedOn),
+                     ((long)reader["sid"], reader["Prefix"], reader["Number"], reader["Suffix"], reader["SenderInfo"], reader["SenderOrganization"], reader["CreatedOn"]));
+        Assert.Equal((sample.IdBiomaterial, sample.Biomaterial.Name, patient.Id, patient.Info, patient.AdditionalInfo, patient.ExternalId, patient.Sex),
+                     ((long)reader["bid"], reader["Name"], reader["IdPatientA"], reader["Info"], reader["AdditionalInfo"], reader["PatientExtId"], reader["Sex"]));
+        Assert.Equal((methodic.Name, methodic.ShortName, order.Status, methodic.Code),
+                     (reader["methodicName"], reader["ShortName"], reader["Status"], reader["Code"]));
         Assert.False(reader.Read());
         Assert.Equal(methodic.Id, new ReportBySample(o => o.sid == sample.Id).mid);
     }
@@ -37,7 +44,8 @@ public class ViewTests {
         var result = Rows.Result(Rows.Order(sample, methodic), task, ResultStatus.New);
 
         var row = Assert.Single(SampleResult_ByTask.Find(o => o.IdTask == task.Id));
-        Assert.Equal((result.Id, sample.Id, sample.Prefix, methodic.Id, methodic.Name), (row.Id, row.IdSample, row.Prefix, row.IdMethodic, row.MethodicName));
+        Assert.Equal((result.Id, sample.Id, sample.Prefix, sample.Number, sample.Suffix, methodic.Id, methodic.Name),
+                     (row.Id, row.IdSample, row.Prefix, row.Number, row.Suffix, row.IdMethodic, row.MethodicName));
         row.ResultStatus = (int)ResultStatus.Authorized;
         row.Save();
 

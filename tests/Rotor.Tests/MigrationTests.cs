@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using DataAccess.Entities;
 using MySqlConnector;
 using Rotor.Versions;
@@ -79,8 +80,24 @@ public class MigrationTests {
 
         Apply(new UpdateTo5());
 
-        Assert.Equal(1, Count("SELECT COUNT(*) FROM information_schema.VIEWS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'ResultList'"));
-        Assert.Equal(0, Count("SELECT COUNT(*) FROM ResultList"));
+        // Every row has a key of its own, so a join on a wrong column finds nothing.
+        long id = Random.Shared.NextInt64(1_000_000, 1_000_000_000) * 100, idResult = id + 10;
+        new MethodicGroup { Id = id + 1, Name = "group" }.Save();
+        new MethodicCompatibility { Id = id + 2, Name = "compatibility" }.Save();
+        new Methodic { Id = id + 3, Name = "methodic", IdGroup = id + 1, IdCompatibility = id + 2 }.Save();
+        new ReagentSerie { Id = id + 4, IdMethodic = id + 3, Serie = "serie" }.Save();
+        new DeviceTaskMethodic { Id = id + 5, IdMethodic = id + 3, IdSerie = id + 4 }.Save();
+        new Biomaterial { Id = id + 6, Name = "biomaterial" }.Save();
+        new Patient { Id = id + 7, Info = "patient" }.Save();
+        new Sample { Id = id + 8, Prefix = "sample", IdBiomaterial = id + 6, IdPatient = id + 7 }.Save();
+        new SampleOrder { Id = id + 9, IdSample = id + 8, IdMethodic = id + 3, IdTaskMethodic = id + 5 }.Save();
+        new SampleResult { Id = idResult, IdOrder = id + 9, IdTaskMethodic = id + 5 }.Save();
+        new SampleResultSet { Id = id + 11, IdResult = idResult, ResultValue = "value" }.Save();
+
+        var row = Assert.Single(ResultList.Find(o => o.SampleResultId == idResult));
+        Assert.Equal((id + 8, "sample", "biomaterial", "patient", "methodic", "group", "compatibility"),
+                     (row.SampleId, row.SamplePrefix, row.BiomaterialName, row.PatientInfo, row.MethodicName, row.MethodicGroupName, row.MethodicCompatibilitieName));
+        Assert.Equal(("serie", "value"), (row.ReagentSerie, row.SampleResultSetResultValue));
     }
 
     [Fact]
@@ -94,21 +111,31 @@ public class MigrationTests {
 
     [Fact]
     public void UpdateTo7_l_AddsTheKeysOfTheArchiveTables() {
-        foreach (var (table, key) in ArchiveKeys()) Run($"ALTER TABLE {table} DROP FOREIGN KEY {key}");
+        foreach (var (table, key, _, _) in ArchiveKeys()) Run($"ALTER TABLE {table} DROP FOREIGN KEY {key}");
         Assert.Equal(0, Keys("%Archived%"));
 
         Apply(new UpdateTo7_l());
 
-        Assert.Equal(27, Keys("%Archived%"));
+        // Each key refers to the table its column names: an IdResult to the results of its own sets.
+        var targets = new Dictionary<string, string> {
+            ["IdBiomaterial"] = "biomaterials", ["IdPatient"] = "patients", ["IdDevice"] = "devices", ["IdCompatibility"] = "methodiccompatibilities",
+            ["IdMethodic"] = "methodics", ["IdSerie"] = "reagentseries", ["IdReagent"] = "reagents", ["IdReactionMix"] = "reactionmixes",
+            ["IdGraphComponent"] = "graphcomponents", ["IdTask"] = "archiveddevicetasks", ["IdSample"] = "archivedsamples",
+            ["IdTaskMethodic"] = "archiveddevicetaskmethodics", ["IdDeviceTaskMethodic"] = "archiveddevicetaskmethodics", ["IdOrder"] = "archivedsampleorders" };
+        var keys = ArchiveKeys();
+        Assert.Equal(27, keys.Length);
+        foreach (var (table, _, column, target) in keys)
+            Assert.Equal(column == "IdResult" ? table.Replace("resultsets", "results") : targets[column], target);
     }
 
-    static (string, string)[] ArchiveKeys() {
+    static (string, string, string, string)[] ArchiveKeys() {
         using var conn = new MySqlConnection(connectionString);
         conn.Open();
-        using var cmd = new MySqlCommand("SELECT TABLE_NAME, CONSTRAINT_NAME FROM information_schema.REFERENTIAL_CONSTRAINTS WHERE CONSTRAINT_SCHEMA = DATABASE() AND CONSTRAINT_NAME LIKE '%Archived%'", conn);
+        using var cmd = new MySqlCommand("SELECT TABLE_NAME, CONSTRAINT_NAME, COLUMN_NAME, REFERENCED_TABLE_NAME FROM information_schema.KEY_COLUMN_USAGE "
+                                         + "WHERE CONSTRAINT_SCHEMA = DATABASE() AND CONSTRAINT_NAME LIKE '%Archived%' AND REFERENCED_TABLE_NAME IS NOT NULL", conn);
         using var rdr = cmd.ExecuteReader();
-        var keys = new System.Collections.Generic.List<(string, string)>();
-        while (rdr.Read()) keys.Add((rdr.GetString(0), rdr.GetString(1)));
+        var keys = new List<(string, string, string, string)>();
+        while (rdr.Read()) keys.Add((rdr.GetString(0), rdr.GetString(1), rdr.GetString(2), rdr.GetString(3).ToLowerInvariant()));
         return keys.ToArray();
     }
 

@@ -62,8 +62,23 @@ public abstract class ActiveRecord<T> : IActiveRecord, INotifyPropertyChanged wh
 
     static IRepository<T> GetRepo() => new SubSonicRepository<T>(defaultDb.Value);
 
-    /// <summary>Inserts a new row, otherwise updates the row with this key.</summary>
+    /// <summary>Sets an audit column, on the tables that have it.</summary>
+    void Stamp(string column, object value) {
+        if (tbl.Columns.Any(c => c.Name == column)) typeof(T).GetProperty(column)?.SetValue(this, value);
+    }
+
+    /// <summary>
+    /// Inserts a new row, otherwise updates the row with this key. A new row is stamped as created
+    /// (a CreatedOn the caller set stays), every save as modified, by the logged-in user.
+    /// </summary>
     public void Save() {
+        var now = DateTime.Now;
+        if (IsNew()) {
+            if (typeof(T).GetProperty("CreatedOn")?.GetValue(this) is DateTime created && created == default) Stamp("CreatedOn", now);
+            Stamp("CreatedBy", DataAccess.Environment.UserInfo);
+        }
+        Stamp("ModifiedOn", now);
+        Stamp("ModifiedBy", DataAccess.Environment.UserInfo);
         var repo = new SubSonicRepository<T>(db);
         if (IsNew()) repo.Add((T)this);
         else repo.Update((T)this);

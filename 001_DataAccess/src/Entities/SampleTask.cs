@@ -38,4 +38,11 @@ public class SampleTask : Sample_Patient {
     /// SampleOrders.Id.
     /// </summary>
     public long IdOrder { get; set; }
+
+    /// <summary>
+    /// Rows are the same when their result is: a sample is listed once for each of its results.
+    /// </summary>
+    public override bool Equals(object obj) => obj is SampleTask other && other.IdResult == IdResult;
+
+    public override int GetHashCode() => IdResult.GetHashCode();
 }

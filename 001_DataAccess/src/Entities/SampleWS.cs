@@ -9,7 +9,7 @@ namespace DataAccess.Entities
     /// plus its SampleOrders children. Additions and removals made through SampleOrders are applied
     /// on Update.
     /// </summary>
-    public class SampleWS
+    public class SampleWS : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
         protected virtual void OnPropertyChanged(string propertyName)

@@ -62,9 +62,11 @@ public partial class Sample {
     /// <summary>
     /// Keeps the editable column values (and the loaded patient and biomaterial) so that
     /// CancelEdit can put them back. Every call takes a fresh copy, since an accepted edit is not
-    /// closed by any call.
+    /// closed by any call; an edit that Validate refused keeps its copy until CancelEdit.
     /// </summary>
     public virtual void BeginEdit() {
+        if (IsError && editBackup != null)
+            return;
         editBackup = new EditedValues {
             Prefix = Prefix,
             Number = Number,
