@@ -1722,6 +1722,12 @@ namespace Rotor.Properties {
             }
         }
         
+        internal static string UnknownDeviceModelMessage {
+            get {
+                return ResourceManager.GetString("UnknownDeviceModelMessage", resourceCulture);
+            }
+        }
+        
         internal static string UsabilityForCalibration_CanBe {
             get {
                 return ResourceManager.GetString("UsabilityForCalibration_CanBe", resourceCulture);

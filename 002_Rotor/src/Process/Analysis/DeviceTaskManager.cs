@@ -286,7 +286,7 @@ namespace Rotor.Process.Analysis
                 {
                     stage = DeviceTaskMethodicStatus.ErrorOnGetProcessedResults;
                     points = LoadProcessedPointsInfo(taskMethodic);
-                    if (points.Count == 0)
+                    if (points.All(o => o.PointResults.Channels.Count == 0))
                     {
                         // Nothing was measured for this task methodic.
                         if (measurements != null)
@@ -319,7 +319,8 @@ namespace Rotor.Process.Analysis
 
         /// <summary>
         /// The task methodic's processed points: for each of its positions, the measured curves
-        /// in its methodic's channels.
+        /// in its methodic's channels. A placed position keeps its point when nothing was measured
+        /// there, so that the calculation reports it as not measured.
         /// </summary>
         private static void StoreProcessedPoints(DeviceTaskMethodic taskMethodic, List<DeviceTaskMethodicPosition> positions, IList<DeviceMeasurement> measurements)
         {
@@ -332,7 +333,7 @@ namespace Rotor.Process.Analysis
                 {
                     point.PointResults.Channels[measurement.Channel] = new ChannelContext(measurement.Values);
                 }
-                if (point.PointResults.Channels.Count > 0)
+                if (point.PointResults.Channels.Count > 0 || position.IdSample != null || position.IdReagent != null)
                 {
                     points.Add(point);
                 }

@@ -97,13 +97,15 @@ namespace Rotor.Process.Admin.ViewModel
         /// <summary>
         /// Gives the selected methodic the chosen print template (blank): the file is copied into
         /// the methodic's folder under MethodicFilesPath, where an imported template is unpacked,
-        /// and the methodic keeps that path.
+        /// and the methodic keeps that path. The methodic is read afresh, since Save writes every
+        /// column and the selected instance may predate an import.
         /// </summary>
         public void ChooseBlank(string methodicFile)
         {
-            var methodic = SelectedEntity;
-            if (methodic == null)
+            if (SelectedEntity == null)
                 return;
+            long id = SelectedEntity.Id;
+            var methodic = Methodic.SingleOrDefault(o => o.Id == id);
 
             string folder = Path.Combine(Properties.Settings.Default.MethodicFilesPath, methodic.Id.ToString());
             Directory.CreateDirectory(folder);

@@ -613,6 +613,10 @@ namespace Rotor.Process.Analysis.ViewModel
         public void RepeatAnalyze4All()
         {
             SelectedData.Results.RepeatAnalyze4All();
+
+            CheckDeviceTaskStatus();
+
+            LoadResults();
         }
 
         /// <summary>

@@ -107,13 +107,13 @@ namespace Rotor.Process.Analysis.ViewModel
         private void RecalculateDeviceTasks()
         {
             var provider = new ROTOR_DB_dboDB().Provider;
-            // Selects the task methodics that use this serie and belong to tasks still waiting in
-            // New status.
+            // Selects the task methodics that use this serie and belong to tasks run and waiting for
+            // their results to be checked (Burned).
             var query = new SubSonic.Query.Select(provider).From<DataAccess.Entities.DeviceTaskMethodic>()
                 .Where(DataAccess.Entities.DeviceTaskMethodicsTable.IdTaskColumn)
                 .In(new SubSonic.Query.Select(provider, DeviceTasksTable.IdColumn).From<DeviceTask>()
                         .Where(o => 
-                            o.Status == (int)DataAccess.Enums.DeviceTaskStatus.New)
+                            o.Status == (int)DataAccess.Enums.DeviceTaskStatus.Burned)
                 )
                 .And(DeviceTaskMethodicsTable.IdSerieColumn).IsEqualTo(Entity.Id);
 
@@ -151,7 +151,7 @@ namespace Rotor.Process.Analysis.ViewModel
                                 .Where(DeviceTaskMethodicsTable.IdTaskColumn)
                                 .In(new SubSonic.Query.Select(provider2, DeviceTasksTable.IdColumn).From<DeviceTask>()
                                         .Where(o =>
-                                            o.Status == (int)DataAccess.Enums.DeviceTaskStatus.New))
+                                            o.Status == (int)DataAccess.Enums.DeviceTaskStatus.Burned))
                             )
                             .And(DataAccess.Entities.DeviceTaskMethodicsTable.IdSerieColumn).IsEqualTo(Entity.Id)
                         .ToList<DataAccess.Entities.DeviceTaskMethodic>()

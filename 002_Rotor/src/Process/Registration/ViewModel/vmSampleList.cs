@@ -261,7 +261,7 @@ namespace Rotor.Process.Registration.ViewModel
         public void PrintSamples()
         {
             // The report receives the provider's current query, so it reflects the same date range
-            // and methodic join as the screen.
+            // and methodic filter as the screen.
             var report = new vmSamplesReport(provider.GetQuery());
             PopupDialog.Show(report);
         }
@@ -275,11 +275,14 @@ namespace Rotor.Process.Registration.ViewModel
         void provider_OnQueryConstructed(SubSonic.Query.SqlQuery query)
         {
             // The samples are restricted to those having an order for one of the chosen methodics,
-            // but only when the flag is set and at least one id was chosen.
+            // but only when the flag is set and at least one id was chosen. A sub-select, not a join,
+            // so a sample ordered for several of them is listed once.
             if (IsMethodicFilterEnabled
                 && methodicIds.Count > 0)
-                query.InnerJoin<SampleOrder>(Sample_PatientTable.IdColumn, SampleOrdersTable.IdSampleColumn)
-                    .And(SampleOrdersTable.IdMethodicColumnQualifiedName).In(methodicIds);
+                query.And(Sample_PatientTable.IdColumnQualifiedName).In(
+                    new SubSonic.Query.Select(new ROTOR_DB_dboDB().Provider, SampleOrdersTable.IdSampleColumnQualifiedName)
+                        .From<SampleOrder>()
+                        .Where(SampleOrdersTable.IdMethodicColumnQualifiedName).In(methodicIds));
         }
 
         readonly List<long> methodicIds = new List<long>();
