@@ -20,8 +20,9 @@ namespace Rotor.Process.Admin.ViewModel
         public vmDeviceList()
         {
             DisplayName = Resources.DeviceName;
-            Devices = new ObservableCollection<DeviceRow>(Device.All().ToList().Select(o => new DeviceRow(o)));
             DeviceModels = DeviceModel.All().ToList();
+            Devices = new ObservableCollection<DeviceRow>(Device.All().ToList()
+                .Select(o => new DeviceRow(o) { Model = DeviceModels.FirstOrDefault(m => m.Id == o.IdModel)?.Name }));
         }
 
         /// <summary>
@@ -34,7 +35,6 @@ namespace Rotor.Process.Admin.ViewModel
             public DeviceRow(Device device)
             {
                 Device = device;
-                Model = device.Model?.Name;
             }
 
             public Device Device { get; private set; }
