@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using DataAccess.Entities;
 using Xunit;
@@ -26,6 +28,26 @@ public class EntityTests {
         Assert.Equal(ws.Name, Methodic.SingleOrDefault(o => o.Id == methodic.Id).Name);
         Assert.Equal(new[] { kept.Id, added.Id }.OrderBy(o => o), methodic.Reagents.Select(o => o.Id).OrderBy(o => o));
         Assert.False(Reagent.Exists(o => o.Id == addedThenRemoved.Id));
+    }
+
+    [Fact]
+    public void PatientWS_And_SampleOrderWS_TellABindingOfAChange_AndUpdateSavesIt() {
+        var patient = Rows.Patient();
+        var order = Rows.Order(Rows.Sample(patient), Rows.Methodic());
+        var patientWS = new PatientWS(patient);
+        var orderWS = new SampleOrderWS(order);
+        var changed = new List<string>();
+        // A binding listens through the interface.
+        ((INotifyPropertyChanged)patientWS).PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+        ((INotifyPropertyChanged)orderWS).PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+        patientWS.Info = Rows.Tag();
+        orderWS.Comments = Rows.Tag();
+        patientWS.Update();
+        orderWS.Update();
+
+        Assert.Equal(new[] { "Info", "Comments" }, changed);
+        Assert.Equal(patientWS.Info, Patient.SingleOrDefault(o => o.Id == patient.Id).Info);
+        Assert.Equal(orderWS.Comments, SampleOrder.SingleOrDefault(o => o.Id == order.Id).Comments);
     }
 
     [Fact]

@@ -33,7 +33,10 @@ public class ViewTests {
         Assert.Equal((methodic.Name, methodic.ShortName, order.Status, methodic.Code),
                      (reader["methodicName"], reader["ShortName"], reader["Status"], reader["Code"]));
         Assert.False(reader.Read());
-        Assert.Equal(methodic.Id, new ReportBySample(o => o.sid == sample.Id).mid);
+        var report = new ReportBySample(o => o.sid == sample.Id);
+        Assert.Equal(methodic.Id, report.mid);
+        report.IdPatientA = null;
+        Assert.Equal("IdPatientA", Assert.Single(report.GetDirtyColumns()).Name);
     }
 
     [Fact]

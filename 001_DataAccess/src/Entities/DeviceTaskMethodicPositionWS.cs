@@ -107,9 +107,9 @@ namespace DataAccess.Entities
 		{
 			get
 			{
-				// Cached on the first non-null read. After assigning null, the next read falls
-				// back to the record's own Reagent.
-				if (this.reagentValue == null)
+				// Cached on the first non-null read. After assigning null, IdReagent is null and
+				// the read stays null.
+				if (this.reagentValue == null && this.IdReagent != null)
 				{
 					this.reagentValue = this.Entity.Reagent;
 				}
@@ -136,7 +136,7 @@ namespace DataAccess.Entities
 		{
 			get
 			{
-				if (this.sampleValue == null)
+				if (this.sampleValue == null && this.IdSample != null)
 				{
 					this.sampleValue = this.Entity.Sample;
 				}

@@ -7,7 +7,7 @@ namespace DataAccess.Entities
     ///<summary>
     /// This object is here for wrapping a Patient as a typed class
     ///</summary>
-    public class PatientWS
+    public class PatientWS : INotifyPropertyChanged
     {
         /// <summary>
         /// Each setter raises PropertyChanged only when the value actually changes. Notifications

@@ -59,7 +59,7 @@ namespace DataAccess.Entities {
                             var outStr = reg.Replace(connectionString, "Pwd=" + p);
                         }
                     } else {
-                        connectionString = connectionString + "Pwd=1";
+                        connectionString = connectionString.TrimEnd(';') + ";Pwd=1";
                     }
 
                 }

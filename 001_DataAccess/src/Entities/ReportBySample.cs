@@ -378,7 +378,7 @@ namespace DataAccess.Entities
             {
 				if(idPatientADbColumn != value)
 	            {
-					var col = tbl.Columns.SingleOrDefault(x => x.Name == "IdPatient A");
+					var col = tbl.Columns.SingleOrDefault(x => x.Name == "IdPatientA");
 
 					if (col != null)
 					{

@@ -8,7 +8,7 @@ namespace DataAccess.Entities
     /// Editable copy of a SampleOrder row plus its SampleResults children. Additions and removals
     /// made through SampleResults are applied on Update.
     /// </summary>
-    public class SampleOrderWS
+    public class SampleOrderWS : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
         protected virtual void OnPropertyChanged(string propertyName)
