@@ -1,8 +1,7 @@
 // Stand-in for the MethodicDescriptionLib library: the descriptor of a methodic package (the
 // "<archive name>.xml" entry of a .mca file), read with XmlSerializer by vmMethodicList. Field
 // pairs ending in 1 and 2 hold the English text and the text of the other language. Every list
-// starts empty, so an element missing from the file reads as an empty list, never as null; so does
-// the result calculation function, as an empty one.
+// starts empty, so an element missing from the file reads as an empty list, never as null.
 using System.Collections.Generic;
 
 namespace MethodicDescriptionLib;
@@ -23,7 +22,7 @@ public class MethodicDescription {
 
     public MethodicGroupDescription MethodicGroup { get; set; }
     public MethodicCompatibilityDescription MethodicCmptGroup { get; set; }
-    public ResultCalculationFunctionDescription ResultCalculationFunction { get; set; } = new ResultCalculationFunctionDescription();
+    public ResultCalculationFunctionDescription ResultCalculationFunction { get; set; }
 
     public List<ConfigurableParameterDescription> ConfigurableParameters { get; set; } = new List<ConfigurableParameterDescription>();
     public List<ChannelSettingsDescription> ChannelsSettings { get; set; } = new List<ChannelSettingsDescription>();

@@ -242,10 +242,17 @@ public class Update<T> where T : new() {
         return this;
     }
 
+    /// <summary>Without it, Execute updates every row.</summary>
+    public Update<T> Where(Expression<Func<T, bool>> expression) {
+        query.Where<T>(expression);
+        return this;
+    }
+
     public int Execute() {
         var args = new List<object>();
-        var sets = settings.SelectMany(s => ExpressionWriter.Assignments(s, p => query.ColumnFor(typeof(T), p), args));
-        return Sql.NonQuery(query.provider, "UPDATE " + query.from.QualifiedName + " SET " + string.Join(", ", sets), args);
+        var sets = settings.SelectMany(s => ExpressionWriter.Assignments(s, p => query.ColumnFor(typeof(T), p), args)).ToList();
+        var where = query.Constraints.Select((c, i) => (i == 0 ? " WHERE " : " AND ") + c.Render(query, args));
+        return Sql.NonQuery(query.provider, "UPDATE " + query.from.QualifiedName + " SET " + string.Join(", ", sets) + string.Concat(where), args);
     }
 }
 

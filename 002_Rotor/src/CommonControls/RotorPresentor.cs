@@ -388,8 +388,9 @@ namespace Rotor.CommonControls
 
         private void InvalidateRotorPositions()
         {
-            // Rebuilds every position element from scratch. Only assigning a new collection or
-            // template triggers this; changes inside the collection are not observed.
+            // Rebuilds every position element from scratch, then the groups placed on them. Only
+            // assigning a new collection or template triggers this; changes inside the collection
+            // are not observed.
             pnlRotor.Children.Clear();
             var source = (IEnumerable)GetValue(RotorPositionsProperty);
             if (source != null)
@@ -410,6 +411,7 @@ namespace Rotor.CommonControls
                     }
                 }
             }
+            InvalidateRotorGroups();
         }
 
         private void OnPositionTemplateChanged(DependencyPropertyChangedEventArgs e)
@@ -460,9 +462,9 @@ namespace Rotor.CommonControls
                 var itemTemplate = (DataTemplate)GetValue(PositionGroupInfoTemplateProperty);
                 if (itemTemplate != null)
                 {
-                    // Uses the number of position elements already built, so positions must be
-                    // loaded before groups. With none, the step is 2π/0, which is infinity in
-                    // double arithmetic. Groups are not rebuilt when positions change.
+                    // Uses the number of position elements already built. With none, the step is
+                    // 2π/0, which is infinity in double arithmetic, until the positions are built
+                    // and rebuild the groups.
                     var angle = 2*Math.PI / pnlRotor.Children.Count;
                     foreach (var RotorPositionGroup in source)
                     {

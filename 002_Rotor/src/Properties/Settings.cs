@@ -128,8 +128,8 @@ namespace Rotor.Properties {
         }
         
         /// <summary>
-        ///   True: a new reagent serie opens at editing its values (read by a barcode scanner);
-        ///   false: at typing its barcodes in.
+        ///   True: a new reagent serie opens at entering its barcodes (read by a barcode scanner);
+        ///   false: at typing its values in.
         /// </summary>
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -50,7 +50,7 @@ namespace Rotor.Versions
                   .Append(" > \"")
                   .Append(System.IO.Path.Combine(Rotor.Properties.Settings.Default.BackupPath, filename))
                   .Append("\"\"");
-            var proc = new System.Diagnostics.Process
+            using var proc = new System.Diagnostics.Process
                        {
                            StartInfo =
                            {
@@ -63,6 +63,8 @@ namespace Rotor.Versions
                            }
                        };
             proc.Start();
+            // The error output is read while the dump runs, so a full pipe cannot stall it.
+            var errors = proc.StandardError.ReadToEnd();
             proc.WaitForExit();
             // A non-zero exit from mysqldump on the PATH is retried once at fixed install
             // locations.
@@ -72,6 +74,7 @@ namespace Rotor.Versions
                 if (!File.Exists(mysqlBackup)) mysqlBackup = @"c:\MySQL\bin\mysqldump";
                 proc.StartInfo.Arguments = "/c \"\"" + mysqlBackup + "\"" + sbArgs;
                 proc.Start();
+                errors = proc.StandardError.ReadToEnd();
             } 
             proc.WaitForExit();
             // If the backup still fails, mysqldump's error output replaces the contents of the
@@ -80,14 +83,7 @@ namespace Rotor.Versions
             {
                 using (var stream = new System.IO.StreamWriter(System.IO.Path.Combine(Rotor.Properties.Settings.Default.BackupPath, filename), false))
                 {
-                    var buff = new char[1024];
-                    for (;;)
-                    {
-                        int bytesRead = proc.StandardError.ReadBlock(buff, 0, 1024);
-                        if (bytesRead > 0) stream.Write(buff, 0, bytesRead);
-                        else break;
-                    }
-
+                    stream.Write(errors);
                     stream.Close();
                 }
             }

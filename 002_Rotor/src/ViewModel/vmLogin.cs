@@ -33,6 +33,7 @@ namespace Rotor.ViewModel
             }
             catch (Exception e)
             {
+                MessageBox.Show(e.Message, "Вход не возможен");
             }
         }
 
@@ -102,6 +103,7 @@ namespace Rotor.ViewModel
             }
             catch (Exception e)
             {
+                MessageBox.Show(e.Message, "Вход не возможен");
             }
         }
 

@@ -189,7 +189,7 @@ namespace Rotor.Process.Admin.ViewModel
                                     }
                                 }
                                 //Если это шаблон фукции обработки результатов
-                                else if ((md != null) && (entry.Name == md.ResultCalculationFunction.FileName))
+                                else if ((md != null) && (md.ResultCalculationFunction != null) && (entry.Name == md.ResultCalculationFunction.FileName))
                                 {
                                     //Формируем путь для файла библиотеки
                                     newRcfTempFileName = Path.Combine(Properties.Settings.Default.MethodicFilesPath, md.Id.ToString());
@@ -277,7 +277,8 @@ namespace Rotor.Process.Admin.ViewModel
                         //сохраняем пути распакованных файлов в полях для сохранения методик
                         md.MethodicCmptGroup.AnalisysTemplate.FileName = atFileName;
 
-                        md.ResultCalculationFunction.FileName = newRcfTempFileName;
+                        if (md.ResultCalculationFunction != null)
+                            md.ResultCalculationFunction.FileName = newRcfTempFileName;
                         // When the archive has no print template, the name from the descriptor is
                         // kept as it is.
                         if (!string.IsNullOrEmpty(printTemplateTempFileName))
@@ -968,7 +969,7 @@ namespace Rotor.Process.Admin.ViewModel
         /// </summary>
         private static void UpdateExistMethodic(Methodic methodic, MethodicDescription md)
         {
-            bool isRecalculateRequred = true;
+            bool isRecalculateRequred = false;
 
             // Runs before any write, so a package with a different structure throws and leaves the
             // database untouched.
@@ -1007,7 +1008,7 @@ namespace Rotor.Process.Admin.ViewModel
             bool isChannelSettingsChanged = UpdateChannelSettings(md, methodic, provider);
             UpdateReagents(md, provider);
             UpdateReactionMixes(md, provider);
-            new Update<Test>(provider).Set(o => o.IdResultCalculationFunction == null).Execute();
+            new Update<Test>(provider).Set(o => o.IdResultCalculationFunction == null).Where(o => o.IdMethodic == md.Id).Execute();
             // Tests are updated before the calculation function is rebuilt below, and that rebuild
             // relinks tests by id.
             UpdateTests(md, provider);
@@ -1205,6 +1206,7 @@ namespace Rotor.Process.Admin.ViewModel
                         (ch.IsVKO == 0 && chd.IsVKO))
                     {
                         ch.Name = chd.Name;
+                        ch.ChannelBinding = chd.ChannelBinding;
                         ch.IsVKO = chd.IsVKO ? 1 : 0;
                         ch.CalibrationPriority = chd.CalibrationPriority;
                         ch.Save();
@@ -1297,7 +1299,7 @@ namespace Rotor.Process.Admin.ViewModel
                     new Select(provider, MatrixSourcesTable.IdColumn).From<MatrixSource>().Where(MatrixSourcesTable.IdMatrixColumn).In(matrixIds)).Execute();
 
                 new Delete<MatrixClauseColumnThreasholdValue>(provider).Where(MatrixClauseColumnThreasholdValuesTable.IdColumn).In(
-                    new Select(provider, MatrixSourcesTable.IdColumn).From<MatrixSource>().Where(MatrixSourcesTable.IdMatrixColumn).In(matrixIds)).Execute();
+                    positiveThreasholdIds.Concat(negativeThreasholdIds).ToList()).Execute();
                 if (positiveThreasholdIds.Count > 0)
                     new Delete<MatrixClauseColumnThreasholdValue>(provider).Where(MatrixClauseColumnThreasholdValuesTable.IdColumn).In(positiveThreasholdIds).Execute();
                 if (negativeThreasholdIds.Count > 0)

@@ -58,13 +58,9 @@ namespace Rotor.Process.Analysis.View
 		{
 			InitializeComponent();
 
-			// DataContext changes are watched through the property descriptor so the document is
-			// rebuilt for every new result.
-			DependencyPropertyDescriptor descriptor = DependencyPropertyDescriptor.FromProperty(DataContextProperty, typeof(viewDetailedResults));
-			if (descriptor != null)
-			{
-				descriptor.AddValueChanged(this, OnDataContextChanged);
-			}
+			// DataContext changes are watched through the view's own event, which holds no
+			// reference to it from outside, so the document is rebuilt for every new result.
+			DataContextChanged += OnDataContextChanged;
 		}
 
 		/// <summary>
@@ -72,7 +68,7 @@ namespace Rotor.Process.Analysis.View
 		/// empty. Empty collections are skipped so no title appears without a table, and graphs
 		/// always come last.
 		/// </summary>
-		private void OnDataContextChanged(object sender, EventArgs e)
+		private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
 			flowDocument.Blocks.Clear();
 			DetailedResult detailedResult = DataContext as DetailedResult;

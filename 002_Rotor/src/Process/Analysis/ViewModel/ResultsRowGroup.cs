@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
 using Utilities.FlowDocumentHelpers;
@@ -50,13 +51,14 @@ namespace Rotor.Process.Analysis.ViewModel
 			// A null template leaves the cells untouched.
 			if (resultCellControls == null) return;
 
-			// Only cells already in Rows get controls. Each call adds a new paragraph and keeps
-			// earlier ones, so repeated calls stack copies.
+			// Only cells already in Rows get controls. Each call replaces the paragraph an earlier
+			// call added, marked by its Tag, and leaves the cell's other blocks.
 			foreach (var row in Rows)
 				foreach (var cell in row.Cells)
 				{
 					if (!(cell is ResultCell)) continue;
-					var p = new Paragraph();
+					foreach (var old in cell.Blocks.Where(o => o.Tag == this).ToList()) cell.Blocks.Remove(old);
+					var p = new Paragraph { Tag = this };
 
 					// LoadContent builds a fresh element per cell. The cast throws if the template
 					// root is not a UIElement.

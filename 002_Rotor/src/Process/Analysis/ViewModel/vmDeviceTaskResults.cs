@@ -95,9 +95,9 @@ namespace Rotor.Process.Analysis.ViewModel
                 channels = new List<string>();
                 Initialize(noneedResults);
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                MessageBox.Show(e.Message, ResourceLibrary.Resources.ResDictionaryText.WarningWord, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -871,13 +871,16 @@ namespace Rotor.Process.Analysis.ViewModel
         }
 
         /// <summary>
-        /// Starts from the stored filtered points and sets each channel's error flag from the
-        /// user's filtering, matched by position. Polylines without a matching point are skipped.
-        /// The list is then written to the filtered file, which LoadData prefers.
+        /// Starts from the stored filtered points, or the processed ones while none are filtered,
+        /// and sets each channel's error flag from the user's filtering, matched by position.
+        /// Polylines without a matching point are skipped. The list is then written to the
+        /// filtered file, which LoadData prefers.
         /// </summary>
         private static List<PointInfo> GetPointsInfo(DeviceTaskMethodic taskMethodic, RunData data)
         {
             List<PointInfo> pointscollection = DeviceTaskManager.LoadFilteredPointsInfo(taskMethodic);
+            if (pointscollection.Count == 0)
+                pointscollection = DeviceTaskManager.LoadProcessedPointsInfo(taskMethodic);
             foreach (ViewModelBase viewmodel in data.Data)
             {
                 ChannelResult channelreslt = viewmodel as ChannelResult;

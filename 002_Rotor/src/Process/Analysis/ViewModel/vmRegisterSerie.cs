@@ -64,10 +64,10 @@ namespace Rotor.Process.Analysis.ViewModel
                 
             serie.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(entity_SerieHeaderPropertyChanged);
             // The else belongs to the inner if. For a new serie, barcode entry opens when the
-            // scanner setting is off and value editing opens when it is on. An existing serie
+            // scanner setting is on and value editing opens when it is off. An existing serie
             // opens neither.
             if (serie.IsNew())
-                if (!Properties.Settings.Default.UseBarcodeScanner)
+                if (Properties.Settings.Default.UseBarcodeScanner)
                     EnterBarcodes();
                 else
                     EditValues();

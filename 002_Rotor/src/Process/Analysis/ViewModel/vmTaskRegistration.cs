@@ -1644,8 +1644,8 @@ namespace Rotor.Process.Analysis.ViewModel
 
             // Checks run in a fixed priority and stop at the first problem. The order is: no
             // positions, no serie, required diluent, required enzyme, optional diluent, optional
-            // enzyme, then samples. A methodic whose methodic has no reagents keeps its previous
-            // state.
+            // enzyme, then samples. A methodic whose methodic has no reagents goes from the serie
+            // straight to the samples.
             if (!MethodicsPositions.Any(o => o.Task == taskMethodic))
             {
                 taskMethodic.ReagentsState = ReagentsState.MethodicNotPlaced;
@@ -1694,18 +1694,18 @@ namespace Rotor.Process.Analysis.ViewModel
                         return;
                     }
                 }
+            }
 
-                // AllNeededPlaced needs at least one sample position; with only reagent or reserved
-                // positions the state is OnlyReagentsPlaced.
-                var positions = MethodicsPositions.Where(o => o.Task == taskMethodic && o.DeviceTaskMethodicPosition.IdSample != null);
-                if (positions.Count() == 0)
-                {
-                    taskMethodic.ReagentsState = ReagentsState.OnlyReagentsPlaced;
-                }
-                else
-                {
-                    taskMethodic.ReagentsState = ReagentsState.AllNeededPlaced;
-                }
+            // AllNeededPlaced needs at least one sample position; with only reagent or reserved
+            // positions the state is OnlyReagentsPlaced.
+            var positions = MethodicsPositions.Where(o => o.Task == taskMethodic && o.DeviceTaskMethodicPosition.IdSample != null);
+            if (positions.Count() == 0)
+            {
+                taskMethodic.ReagentsState = ReagentsState.OnlyReagentsPlaced;
+            }
+            else
+            {
+                taskMethodic.ReagentsState = ReagentsState.AllNeededPlaced;
             }
         }
 
@@ -1863,9 +1863,9 @@ namespace Rotor.Process.Analysis.ViewModel
                 for (int j = 0; j < pointsCount; j++)
                 {
                     var num = start + j;
-                    // Membership is tested against the whole flattened list, not against the next
-                    // entry.
-                    if (!positions.Any(o => o.PositionNum == num))
+                    // Each number must be the next entry, so a run never takes a number that an
+                    // earlier run holds, also when the list wraps around past the last number.
+                    if (i >= positions.Count || positions[i].PositionNum != num)
                     {
                         success = false;
                         break;
@@ -2177,7 +2177,9 @@ namespace Rotor.Process.Analysis.ViewModel
 
             public static Brush ReserveBackground(Brush background)
             {
-                // Marks the given brush as used and returns it unchanged.
+                // A brush of a listed colour, such as one read back from a saved task, stands for
+                // that listed brush: it is marked used and returned. Other brushes come back as given.
+                background = Backgrounds.FirstOrDefault(o => o.ToString() == background.ToString()) ?? background;
                 if (!UsedBackgrounds.Contains(background))
                 {
                     UsedBackgrounds.Add(background);

@@ -107,21 +107,20 @@ namespace Rotor.Process.Processing.ViewModel
         {
             get { return selectedTask; }
             // Task and patient filters exclude each other. IdPatient is cleared and IdTask is
-            // reset to -1 before the new task id is applied, and Samples reloads even when the
-            // value is unchanged.
+            // reset to -1 before the task id is applied, also when the value is unchanged, and
+            // Samples always reloads.
             set
             {
                 (Samples.ItemsProvider as SampleTaskProvider).IdPatient = null;
                 (Samples.ItemsProvider as SampleTaskProvider).IdTask = -1;
+                if (value != null)
+                {
+                    (Samples.ItemsProvider as SampleTaskProvider).IdTask = value.Id;
+                }
+
                 if (selectedTask != value)
                 {
                     selectedTask = value;
-
-                    if (value != null)
-                    {
-                        (Samples.ItemsProvider as SampleTaskProvider).IdTask = selectedTask.Id;
-                    }
-
                     OnPropertyChanged<vmResultsList>(o => o.SelectedTask);
                 }
 
@@ -140,20 +139,19 @@ namespace Rotor.Process.Processing.ViewModel
         {
             get { return selectedPatient; }
             // This mirrors SelectedTask: IdTask is cleared and IdPatient is reset to -1 before the
-            // new patient id is applied, and Samples always reloads.
+            // patient id is applied, and Samples always reloads.
             set
             {
                 (Samples.ItemsProvider as SampleTaskProvider).IdTask = null;
                 (Samples.ItemsProvider as SampleTaskProvider).IdPatient = -1;
+                if (value != null)
+                {
+                    (Samples.ItemsProvider as SampleTaskProvider).IdPatient = value.Id;
+                }
+
                 if (selectedPatient != value)
                 {
                     selectedPatient = value;
-
-                    if (value != null)
-                    {
-                        (Samples.ItemsProvider as SampleTaskProvider).IdPatient = selectedPatient.Id;
-                    }
-
                     OnPropertyChanged<vmResultsList>(o => o.SelectedPatient);
                 }
 

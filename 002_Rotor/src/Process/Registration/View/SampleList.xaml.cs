@@ -138,13 +138,13 @@ namespace Rotor.Process.Registration.View
 
         #region Event
         /// <summary>
-        /// Scrolls only when the grid itself does not have focus. That is the case when the
-        /// selection was changed from elsewhere, not by clicking in the grid.
+        /// Scrolls only when neither the grid nor a cell in it has focus. That is the case when
+        /// the selection was changed from elsewhere, not by clicking in the grid.
         /// </summary>
         private void SortableDataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             DataGrid sortableDataGrid = (DataGrid)sender;
-            if (!sortableDataGrid.IsFocused)
+            if (!sortableDataGrid.IsKeyboardFocusWithin)
             {
                 if (e.AddedItems.Count > 0)
                 {

@@ -24,7 +24,8 @@ namespace Rotor.Process.Registration.View
         void viewSampleRegistration_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // DataContext must be a vmSampleRegistration; any other type throws
-            // InvalidCastException here.
+            // InvalidCastException here. The view stops listening to the one it had before.
+            if (e.OldValue != null) ((vmSampleRegistration)e.OldValue).SampleAlreadyExists -= viewSampleRegistration_SampleAlreadyExists;
             if (this.DataContext != null) ((vmSampleRegistration)this.DataContext).SampleAlreadyExists += new System.Action(viewSampleRegistration_SampleAlreadyExists);
         }
 

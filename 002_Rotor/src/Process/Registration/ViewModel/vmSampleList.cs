@@ -40,12 +40,9 @@ namespace Rotor.Process.Registration.ViewModel
             provider.OnQueryConstructed += provider_OnQueryConstructed;
 
             // Stretches the to-date to the last millisecond of its day, so midnight becomes
-            // 23:59:59.999 and samples from that whole day are included. The value is fixed here,
-            // at construction.
-            var dateto = SamplesShowToDate.AddHours(23).AddMinutes(59).AddSeconds(59).AddMilliseconds(999);
-            // The lambda reads SamplesShowFromDate each time it is evaluated, but the upper bound
-            // is the dateto captured above.
-            provider.SearchExpression = o => o.CreatedOn >= SamplesShowFromDate && o.CreatedOn <= dateto;
+            // 23:59:59.999 and samples from that whole day are included. The lambda reads both
+            // bounds each time it is evaluated.
+            provider.SearchExpression = o => o.CreatedOn >= SamplesShowFromDate && o.CreatedOn <= SamplesShowToDate.AddHours(23).AddMinutes(59).AddSeconds(59).AddMilliseconds(999);
                             
             Samples = new VirtualizingCollection<Sample_Patient>(provider, 30);
             SampleMethodics = new VirtualizingCollection<SampleMethodic>(sampleMethodicsprovider);

@@ -338,7 +338,9 @@ namespace Rotor.Process.Registration.ViewModel
 
         public void SampleEditBegin()
         {
-            // The existence check is hooked to validation before editing starts.
+            // The existence check is hooked to validation before editing starts, once however
+            // often the same sample is edited.
+            this.SelectedSample.OnValidate -= CheckupExistence;
             this.SelectedSample.OnValidate += CheckupExistence;
             this.SelectedSample.BeginEdit();
         }

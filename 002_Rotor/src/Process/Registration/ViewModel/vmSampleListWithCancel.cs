@@ -56,11 +56,11 @@ namespace Rotor.Process.Registration.ViewModel
         }
 
         /// <summary>
-        /// Save is enabled only when the list holds more than one sample.
+        /// Save is enabled only when the list holds at least one sample.
         /// </summary>
         public bool SaveSampleCanExecute()
         {
-            return (Samples.Count > 1);
+            return (Samples.Count > 0);
         }
 
         private void OnSaved()

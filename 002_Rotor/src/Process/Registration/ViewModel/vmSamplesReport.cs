@@ -24,7 +24,8 @@ namespace Rotor.Process.Registration.ViewModel
             sampleQuery.SelectColumnList = new[] { Sample_PatientTable.IdColumnQualifiedName };
             SqlQuery query = new Select(new DataAccess.Entities.ROTOR_DB_dboDB().DataProvider)
                 .From<ReportBySample>().Where(ReportBySamplesTable.sidColumnQualifiedName).In(sampleQuery);
-            var sr = query.ExecuteReader();
+            // Disposed when the constructor leaves, normally or by an exception, which closes its connection.
+            using var sr = query.ExecuteReader();
             // возвращаем запрос в исходное состояние 
             sampleQuery.SelectColumnList = SelectColumnList;
 
