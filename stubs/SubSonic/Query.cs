@@ -151,10 +151,16 @@ public class SqlQuery : ISqlQuery {
         return Qualify(property);
     }
 
-    internal string Build(List<object> args, bool subquery = false) {
+    /// <summary>The WHERE clause with a leading space, or nothing without constraints.</summary>
+    internal string WhereClause(List<object> args) {
         string where = "";
         for (int i = 0; i < Constraints.Count; i++)
             where += (i == 0 ? " WHERE " : " " + Constraints[i].Conjunction + " ") + Constraints[i].Render(this, args);
+        return where;
+    }
+
+    internal string Build(List<object> args, bool subquery = false) {
+        string where = WhereClause(args);
         if (isDelete) return "DELETE FROM " + from.QualifiedName + where;
 
         string columns = aggregates.Length > 0 ? string.Join(", ", aggregates.Select(a => a.Sql))
@@ -250,9 +256,8 @@ public class Update<T> where T : new() {
 
     public int Execute() {
         var args = new List<object>();
-        var sets = settings.SelectMany(s => ExpressionWriter.Assignments(s, p => query.ColumnFor(typeof(T), p), args)).ToList();
-        var where = query.Constraints.Select((c, i) => (i == 0 ? " WHERE " : " AND ") + c.Render(query, args));
-        return Sql.NonQuery(query.provider, "UPDATE " + query.from.QualifiedName + " SET " + string.Join(", ", sets) + string.Concat(where), args);
+        var sets = string.Join(", ", settings.SelectMany(s => ExpressionWriter.Assignments(s, p => query.ColumnFor(typeof(T), p), args)));
+        return Sql.NonQuery(query.provider, "UPDATE " + query.from.QualifiedName + " SET " + sets + query.WhereClause(args), args);
     }
 }
 
