@@ -55,7 +55,7 @@ namespace DataAccess.Entities {
                 // change.
                 if (value == null)
                 {
-                    IdMethodic = (long)-1;
+                    IdMethodic = -1;
                     methodicValue = null; 
                 }
                 else
@@ -111,7 +111,7 @@ namespace DataAccess.Entities {
             set {
                 if (value == null)
                 {
-                    IdTask = (long)-1;
+                    IdTask = -1;
                     taskValue = null; 
                 }
                 else

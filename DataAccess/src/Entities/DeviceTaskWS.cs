@@ -53,7 +53,7 @@ namespace DataAccess.Entities {
                 {
                     // IdCompatibility is non-nullable, so null stores -1. The next read then falls
                     // back to Entity.Compatibility, which this setter does not change.
-                    IdCompatibility = (long)-1;
+                    IdCompatibility = -1;
                     compatibilityValue = null; 
                 }
                 else
@@ -78,7 +78,7 @@ namespace DataAccess.Entities {
             set {
                 if (value == null)
                 {
-                    IdDevice = (long)-1;
+                    IdDevice = -1;
                     deviceValue = null; 
                 }
                 else

@@ -51,7 +51,7 @@ namespace DataAccess.Entities {
                 {
                     // IdModel is non-nullable, so null stores -1. Later reads fall back to
                     // Entity.Model, which this setter does not change.
-                    IdModel = (long)-1;
+                    IdModel = -1;
                     modelValue = null; 
                 }
                 else

@@ -135,7 +135,7 @@ namespace DataAccess.Entities{
             }
             set {
                 if(value == null) {
-                    this.IdMethodic = (long)-1;
+                    this.IdMethodic = -1;
                     methodicValue = null;
                 } else {
                     this.IdMethodic = value.Id;

@@ -158,7 +158,7 @@ namespace DataAccess.Entities{
 		}
 		// Id
 		
-		private long idValue = (long)0;
+		private long idValue = 0;
 		public long Id {
 			get {
 				return idValue; 
@@ -174,7 +174,7 @@ namespace DataAccess.Entities{
 			}
 		}
 		// IdResult
-		private long idResultValue = (long)0;
+		private long idResultValue = 0;
 		public long IdResult {
 			get {
 				return idResultValue; 
@@ -204,7 +204,7 @@ namespace DataAccess.Entities{
 			}
 		}
 		// IsError
-		private int isErrorValue = (int)0;
+		private int isErrorValue = 0;
 		public int IsError {
 			get {
 				return isErrorValue; 
