@@ -1,4 +1,4 @@
--- The ROTOR_DB_dbo database as the program reads it today: every step of 002_Rotor/src/Versions is
+-- The ROTOR_DB_dbo database as the program reads it today: every step of Rotor/src/Versions is
 -- already in it (UpdateTo4a's Code columns, UpdateTo4_l's archive tables, UpdateTo5's ResultList
 -- view, UpdateTo7_l's keys, UpdateTo7a's dropped column), and DBVersions records those steps as
 -- applied. Load it into the empty database ROTOR_DB_dbo on a server with lower_case_table_names=1.
@@ -707,7 +707,7 @@ FROM `ROTOR_DB_dbo`.`Samples`
   LEFT JOIN `ROTOR_DB_dbo`.`Patients` ON `ROTOR_DB_dbo`.`Samples`.`IdPatient` = `ROTOR_DB_dbo`.`Patients`.`Id`
   LEFT JOIN `ROTOR_DB_dbo`.`Biomaterials` ON `ROTOR_DB_dbo`.`Samples`.`IdBiomaterial` = `ROTOR_DB_dbo`.`Biomaterials`.`Id`;
 
--- ResultList: the view of 002_Rotor/src/Versions/UpdateTo5.cs:15-49. Its SELECT is copied as it is;
+-- ResultList: the view of Rotor/src/Versions/UpdateTo5.cs:15-49. Its SELECT is copied as it is;
 -- only the head "CREATE OR REPLACE DEFINER = 'root'@'localhost' VIEW ROTOR_DB_dbo.ResultList AS"
 -- is written in its plain form (no DEFINER account needed).
 CREATE VIEW `ROTOR_DB_dbo`.`ResultList` AS SELECT
@@ -726,7 +726,7 @@ FROM
   JOIN `ROTOR_DB_dbo`.`MethodicCompatibilities` ON ((`ROTOR_DB_dbo`.`Methodics`.`IdCompatibility` = `ROTOR_DB_dbo`.`MethodicCompatibilities`.`Id`)));
 
 -- ReportBySamples (class DataAccess.Entities.ReportBySample, read by
--- 002_Rotor/src/Process/Registration/ViewModel/vmSamplesReport.cs): one row per sample order, with
+-- Rotor/src/Process/Registration/ViewModel/vmSamplesReport.cs): one row per sample order, with
 -- the sample, its patient (LEFT JOIN: a sample may have none, IdPatientA is then NULL), its
 -- biomaterial and the ordered methodic. Status is the order's status.
 CREATE VIEW `ROTOR_DB_dbo`.`ReportBySamples` AS SELECT
@@ -820,7 +820,7 @@ ALTER TABLE SampleResultSets ADD CONSTRAINT SampleResultSet_Result_FK FOREIGN KE
 ALTER TABLE DeviceTaskMethodicPositions ADD CONSTRAINT DeviceTaskMethodicPosition_Sample_FK FOREIGN KEY (IdSample) REFERENCES samples (Id) ON DELETE CASCADE;
 ALTER TABLE ResultFunctionParameterValues ADD CONSTRAINT ResultFunctionParameterValue_Sample_FK FOREIGN KEY (IdSample) REFERENCES samples (Id) ON DELETE CASCADE;
 
--- The steps of 002_Rotor/src/Versions, applied.
+-- The steps of Rotor/src/Versions, applied.
 INSERT INTO `DBVersions` (`Version`, `Comments`) VALUES
   ('UpdateTo2', 'In the schema'),
   ('UpdateTo4a', 'In the schema'),
