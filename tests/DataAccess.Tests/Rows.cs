@@ -35,7 +35,7 @@ static class Rows {
     }
 
     public static Patient Patient() {
-        var patient = new Patient { Info = Tag(), AdditionalInfo = Tag(), ExternalId = Tag(), Sex = 1 };
+        var patient = new Patient { Info = Tag(), AdditionalInfo = Tag(), ExternalId = Tag(), Sex = (int)Enums.Sex.Male };
         patient.Save();
         return patient;
     }

@@ -93,8 +93,8 @@ public abstract class ActiveRecord<T> : IActiveRecord, INotifyPropertyChanged wh
 
     /// <summary>The first text column, the way a row names itself in a list.</summary>
     public override string ToString() {
-        var text = tbl.Columns.FirstOrDefault(c => typeof(T).GetProperty(c.Name)?.PropertyType == typeof(string));
-        return text == null ? base.ToString() : (string)typeof(T).GetProperty(text.Name).GetValue(this);
+        var textColumn = tbl.Columns.FirstOrDefault(c => typeof(T).GetProperty(c.Name)?.PropertyType == typeof(string));
+        return textColumn == null ? base.ToString() : (string)typeof(T).GetProperty(textColumn.Name).GetValue(this);
     }
 
     /// <summary>

@@ -34,6 +34,5 @@ public class SampleValidateInfo {
         // Args holds the same CancelMessageEventArgs the caller passed in. Setting Cancel or
         // Message on it lets the validator stop the save and report why.
         Args = e;
-        Id = id;
     }
 }
