@@ -542,8 +542,8 @@ namespace Rotor.Process.Analysis
                     point = new PointInfo
                                 {
                                     Position = int.Parse(fields[1], CultureInfo.InvariantCulture),
-                                    IdSample = fields[2].Length > 0 ? long.Parse(fields[2], CultureInfo.InvariantCulture) : (long?)null,
-                                    IdReagent = fields[3].Length > 0 ? long.Parse(fields[3], CultureInfo.InvariantCulture) : (long?)null,
+                                    IdSample = fields[2].Length > 0 ? long.Parse(fields[2], CultureInfo.InvariantCulture) : null,
+                                    IdReagent = fields[3].Length > 0 ? long.Parse(fields[3], CultureInfo.InvariantCulture) : null,
                                     Color = fields[4].Length > 0 ? (Color)ColorConverter.ConvertFromString(fields[4]) : Colors.Black,
                                     Name = fields[5]
                                 };

@@ -289,35 +289,35 @@ namespace Rotor.Process.Analysis.View
 
 				foreach (var subPair in pair.Value)
 				{
-					KeyValuePair<TableCell, Dictionary<string, TableCell>> pair1;
-					if (!functions.TryGetValue(subPair.Key, out pair1))
+					KeyValuePair<TableCell, Dictionary<string, TableCell>> function;
+					if (!functions.TryGetValue(subPair.Key, out function))
 					{
 						var functionHeader = CreateHeaderCell(subPair.Key);
 						header1.Cells.Add(functionHeader);
-						pair1 = new KeyValuePair<TableCell, Dictionary<string, TableCell>>(functionHeader, new Dictionary<string, TableCell>());
-						functions.Add(subPair.Key, pair1);
+						function = new KeyValuePair<TableCell, Dictionary<string, TableCell>>(functionHeader, new Dictionary<string, TableCell>());
+						functions.Add(subPair.Key, function);
 					}
-					foreach (var thersPair in subPair.Value)
+					foreach (var thirdPair in subPair.Value)
 					{
-						if (!pair1.Value.ContainsKey(thersPair.Key))
+						if (!function.Value.ContainsKey(thirdPair.Key))
 						{
-							var functionHeader2 = CreateHeaderCell(thersPair.Key);
+							var functionHeader2 = CreateHeaderCell(thirdPair.Key);
 							var count = header2.Cells.Count;
 							// A function's first sub-column is appended at the end. Later ones go
 							// right after that function's last sub-column, which relies on the
 							// dictionary returning entries in insertion order.
-							if (pair1.Value.Count == 0)
+							if (function.Value.Count == 0)
 							{
 								header2.Cells.Add(functionHeader2);
 							}
 							else
 							{
-								pair1.Key.ColumnSpan++;
-								var function1 = pair1.Value.Last().Value;
-								count = header2.Cells.IndexOf(function1) + 1;
+								function.Key.ColumnSpan++;
+								var lastSubColumnHeader = function.Value.Last().Value;
+								count = header2.Cells.IndexOf(lastSubColumnHeader) + 1;
 								header2.Cells.Insert(count, functionHeader2);
 							}
-							pair1.Value.Add(thersPair.Key, functionHeader2);
+							function.Value.Add(thirdPair.Key, functionHeader2);
 							// Add 1 for the parameter column. For example, if header2 is A1, A2,
 							// B1 and A3 arrives, A2 is at 1, so count is 2, header2 inserts at 2
 							// and every row inserts at 3.
@@ -328,8 +328,8 @@ namespace Rotor.Process.Analysis.View
 						}
 						// This is computed after any insertion, because positions of later
 						// sub-columns shift.
-						var index = header2.Cells.IndexOf(pair1.Value[thersPair.Key]) + 1;
-						foreach (var pathPair in thersPair.Value)
+						var index = header2.Cells.IndexOf(function.Value[thirdPair.Key]) + 1;
+						foreach (var pathPair in thirdPair.Value)
 						{
 							TableRow value;
 							if (!dict.TryGetValue(pathPair.Key, out value))
@@ -446,10 +446,10 @@ namespace Rotor.Process.Analysis.View
 				var formattedText = new FormattedText(((Run)((Paragraph)cell.Blocks.FirstBlock).Inlines.FirstInline).Text, System.Threading.Thread.CurrentThread.CurrentUICulture, cell.FlowDirection, new Typeface(cell.FontFamily, cell.FontStyle, cell.FontWeight, cell.FontStretch), cell.FontSize, cell.Foreground);
 				// The width is text plus block margins and padding plus 30 px of slack. For
 				// example, 100 px of text with the 30/5 margins of a parameter cell gives 165.
-				double num2 = ((((formattedText.Width + cell.Blocks.FirstBlock.Margin.Left) + cell.Blocks.FirstBlock.Margin.Right) + cell.Blocks.FirstBlock.Padding.Left) + cell.Blocks.FirstBlock.Padding.Right) + 30.0;
-				if (num2 > width)
+				double cellWidth = ((((formattedText.Width + cell.Blocks.FirstBlock.Margin.Left) + cell.Blocks.FirstBlock.Margin.Right) + cell.Blocks.FirstBlock.Padding.Left) + cell.Blocks.FirstBlock.Padding.Right) + 30.0;
+				if (cellWidth > width)
 				{
-					width = num2;
+					width = cellWidth;
 				}
 			}
 			return width;

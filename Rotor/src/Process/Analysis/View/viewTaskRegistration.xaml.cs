@@ -245,9 +245,9 @@ namespace Rotor.Process.Analysis.View
         /// </summary>
         private void CreateSampleDownKeyAction(object sender, EventArgs e)
         {
-            if (((Selector)dgPlace).SelectedIndex < (dgPlace.Items.Count - 1))
+            if (dgPlace.SelectedIndex < (dgPlace.Items.Count - 1))
             {
-                ((Selector)dgPlace).SelectedIndex++;
+                dgPlace.SelectedIndex++;
             }
         }
 
@@ -256,9 +256,9 @@ namespace Rotor.Process.Analysis.View
         /// </summary>
         private void CreateSampleUpKeyAction(object sender, EventArgs e)
         {
-            if (((Selector)dgPlace).SelectedIndex > 0)
+            if (dgPlace.SelectedIndex > 0)
             {
-                ((Selector)dgPlace).SelectedIndex--;
+                dgPlace.SelectedIndex--;
             }
         }
 
@@ -282,7 +282,7 @@ namespace Rotor.Process.Analysis.View
                     dgPlace.ScrollIntoView(selectedRow);
 
                     // Отображаем детализацию строки DataGrid 
-                    var currRow = DataGridHelper.GetRow(dgPlace, ((ItemCollection)dgPlace.Items).IndexOf(selectedRow));
+                    var currRow = DataGridHelper.GetRow(dgPlace, dgPlace.Items.IndexOf(selectedRow));
                     if (currRow != null)
                     {
                         currRow.DetailsVisibility = Visibility.Visible;
@@ -293,7 +293,7 @@ namespace Rotor.Process.Analysis.View
                     {
                         if (obj != selectedRow)
                         {
-                            DataGridHelper.GetRow(dgPlace, ((ItemCollection)dgPlace.Items).IndexOf(
+                            DataGridHelper.GetRow(dgPlace, dgPlace.Items.IndexOf(
                                 obj))?.DetailsVisibility = Visibility.Collapsed;
                         }
                     }
@@ -303,7 +303,7 @@ namespace Rotor.Process.Analysis.View
                 {//При снятии выделения убираем детализацию удаленных записей.
                     foreach (object obj in e.RemovedItems)
                     {
-                        DataGridHelper.GetRow(dgPlace, ((ItemCollection)dgPlace.Items).IndexOf(
+                        DataGridHelper.GetRow(dgPlace, dgPlace.Items.IndexOf(
                             obj))?.DetailsVisibility = Visibility.Collapsed;
                     }
                 }
@@ -325,7 +325,7 @@ namespace Rotor.Process.Analysis.View
             {
                 if (((vmTaskRegistration.Position)item).Task != null)
                 {
-                    var cell = DataGridHelper.GetCell(dgPlace, ((ItemCollection) dgPlace.Items).IndexOf(item), 0);
+                    var cell = DataGridHelper.GetCell(dgPlace, dgPlace.Items.IndexOf(item), 0);
                     if (cell != null)
                     {
                         cell.Background = new SolidColorBrush(SelectedColor);
@@ -340,8 +340,8 @@ namespace Rotor.Process.Analysis.View
         /// </summary>
         private void lbUnitSelection_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            var datagridRow = VisualHelper.GetVisualParent<ListBoxItem>((FrameworkElement)e.OriginalSource);
-            if (datagridRow != null)
+            var listBoxItem = VisualHelper.GetVisualParent<ListBoxItem>((FrameworkElement)e.OriginalSource);
+            if (listBoxItem != null)
             {
                 ((vmTaskRegistration)DataContext).StepIndex++;
             }
@@ -352,8 +352,8 @@ namespace Rotor.Process.Analysis.View
         /// </summary>
         private void lbMethodicGroup_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            var datagridRow = VisualHelper.GetVisualParent<ListBoxItem>((FrameworkElement)e.OriginalSource);
-            if (datagridRow != null)
+            var listBoxItem = VisualHelper.GetVisualParent<ListBoxItem>((FrameworkElement)e.OriginalSource);
+            if (listBoxItem != null)
             {
                 ((vmTaskRegistration)DataContext).StepIndex++;
             }

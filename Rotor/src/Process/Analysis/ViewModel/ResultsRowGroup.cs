@@ -26,8 +26,8 @@ namespace Rotor.Process.Analysis.ViewModel
 		private static void onResultCellUIControlTemplateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
 			var dt = (DataTemplate) e.NewValue;
-			var resulRowGroup = (ResultsRowGroup) d;
-			resulRowGroup.SetCellControlTemplate(dt);
+			var rowGroup = (ResultsRowGroup) d;
+			rowGroup.SetCellControlTemplate(dt);
 		}
 		#endregion //Event Handling
 		#region Control Templating

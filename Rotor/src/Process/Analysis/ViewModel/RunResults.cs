@@ -205,11 +205,10 @@ namespace Rotor.Process.Analysis.ViewModel
             {
                 sampleResult.ResultStatus = (int)ResultStatus.Old;
                 sampleResult.Save();
-                var currentSample = sampleResult;
-                var sampleOrder = newSampleOrders.SingleOrDefault(o => o.IdSample == currentSample.IdSample && o.IdMethodic == currentSample.IdMethodic);
+                var sampleOrder = newSampleOrders.SingleOrDefault(o => o.IdSample == sampleResult.IdSample && o.IdMethodic == sampleResult.IdMethodic);
                 if(sampleOrder == null)
                 {
-                    sampleOrder = SampleOrder.SingleOrDefault(o => o.IdSample == currentSample.IdSample && o.IdMethodic == currentSample.IdMethodic);
+                    sampleOrder = SampleOrder.SingleOrDefault(o => o.IdSample == sampleResult.IdSample && o.IdMethodic == sampleResult.IdMethodic);
                     if(sampleOrder != null)
                     {
                         newSampleOrders.Add(sampleOrder);

@@ -112,7 +112,7 @@ namespace Rotor.Process.Analysis.ViewModel
             DisplayName = string.Format("{0} № {1}", Resources.DeviceTask, taskWithResults.Id);
             // Gates the validation, recalculation and repeat commands. It is read from the task
             // status only when Initialize runs.
-            isNChecked = taskWithResults.Status != 2; 
+            isNChecked = taskWithResults.Status != (int)DeviceTaskStatus.Checked; 
 
             Data.Clear();
 
@@ -136,7 +136,7 @@ namespace Rotor.Process.Analysis.ViewModel
                 // Accumulates over all methodics and is true when any of them has status 5, 6 or
                 // 7. It is not reset here, so once set it stays set across rebuilds unless the
                 // noneedResults path clears it.
-                haveAnyResultsSaved = haveAnyResultsSaved || (taskMethodic.Status >= 5 && taskMethodic.Status <= 7);
+                haveAnyResultsSaved = haveAnyResultsSaved || (taskMethodic.Status >= (int)DeviceTaskMethodicStatus.Red && taskMethodic.Status <= (int)DeviceTaskMethodicStatus.Green);
 
                 Data.Add(childData);
 
@@ -243,64 +243,64 @@ namespace Rotor.Process.Analysis.ViewModel
         /// </summary>
         private void LoadData()
         {
-            foreach (RunData rund in Data)
+            foreach (RunData runData in Data)
             {
-                rund.IsDirty = false;
+                runData.IsDirty = false;
             }
             // The task tab collects polylines from every methodic, so it is cleared once before
             // the loop rather than per methodic.
-            RunData theMainData = Data[0];
+            RunData rootData = Data[0];
 
-            foreach (ViewModelBase model in theMainData.Data)
+            foreach (ViewModelBase model in rootData.Data)
             {
-                ChannelResult channelreslt = model as ChannelResult;
-                if (channelreslt != null)
+                ChannelResult channelResult = model as ChannelResult;
+                if (channelResult != null)
                 {
-                    channelreslt.Polylines.Clear();
+                    channelResult.Polylines.Clear();
                 }
             }
             int dataindex = 1;
             RunData currentrun;
 
-            foreach (DeviceTaskMethodic tskmthc in taskWithResults.DeviceTaskMethodics)
+            foreach (DeviceTaskMethodic taskMethodic in taskWithResults.DeviceTaskMethodics)
             {
                 currentrun = Data[dataindex++];
-                currentrun.RunStatus = (DeviceTaskMethodicStatus)tskmthc.Status;
-                currentrun.ErrorMessage = tskmthc.ErrorMessage;
-                if (tskmthc.Serie != null)
+                currentrun.RunStatus = (DeviceTaskMethodicStatus)taskMethodic.Status;
+                currentrun.ErrorMessage = taskMethodic.ErrorMessage;
+                if (taskMethodic.Serie != null)
                 {
-                    currentrun.SerieLabel = string.Format(Resources.Serie + " {0}", tskmthc.Serie.Serie);
+                    currentrun.SerieLabel = string.Format(Resources.Serie + " {0}", taskMethodic.Serie.Serie);
                     // No unless the methodic allows calibration reuse, its status is 7 and its
                     // reagents state is not 5. Otherwise the result is HaveTo or Used when the
                     // serie's calibration methodic is this one, chosen by the forced flag, and CanBe
                     // when it is another one.
-                    currentrun.CalibrationState = (tskmthc.Methodic.IsAllowReuseCalibration == 0 ||
-                                                   tskmthc.Status != 7 || tskmthc.ReagentsState == 5)
+                    currentrun.CalibrationState = (taskMethodic.Methodic.IsAllowReuseCalibration == 0 ||
+                                                   taskMethodic.Status != (int)DeviceTaskMethodicStatus.Green || taskMethodic.ReagentsState == (int)ReagentsState.ConditionnalyRequiredCalibratorsNotPlaced)
                                                       ? UsabilityForCalibration.No
-                                                      : tskmthc.Serie.IdCalibrationTaskMethodic == tskmthc.Id
-                                                            ? tskmthc.Serie.CalibrationTaskMethodicIsForced != 0
+                                                      : taskMethodic.Serie.IdCalibrationTaskMethodic == taskMethodic.Id
+                                                            ? taskMethodic.Serie.CalibrationTaskMethodicIsForced != 0
                                                                   ? UsabilityForCalibration.HaveTo
                                                                   : UsabilityForCalibration.Used
                                                             : UsabilityForCalibration.CanBe;
                 }
-                currentrun.Serie = tskmthc.Serie;
+                currentrun.Serie = taskMethodic.Serie;
 
                 foreach (ViewModelBase model in currentrun.Data)
                 {
-                    ChannelResult channelreslt = model as ChannelResult;
-                    if (channelreslt != null)
+                    ChannelResult channelResult = model as ChannelResult;
+                    if (channelResult != null)
                     {
-                        channelreslt.Polylines.Clear();
+                        channelResult.Polylines.Clear();
                     }
                 }
                 DataTitle = "Отфильтрованные данные";
                 // Filtered points take precedence and processed points are the fallback. DataTitle
                 // is overwritten per methodic, so it ends up describing the last one handled.
-                List<PointInfo> pointscollection = DeviceTaskManager.LoadFilteredPointsInfo(tskmthc);
+                List<PointInfo> pointscollection = DeviceTaskManager.LoadFilteredPointsInfo(taskMethodic);
                 if (pointscollection == null || pointscollection.Count == 0)
                 {
                     DataTitle = "Нефильтрованные данные";
-                    pointscollection = DeviceTaskManager.LoadProcessedPointsInfo(tskmthc);
+                    pointscollection = DeviceTaskManager.LoadProcessedPointsInfo(taskMethodic);
                 }
 
                 // Without any points the edit view is opened and the remaining methodics are not
@@ -311,35 +311,34 @@ namespace Rotor.Process.Analysis.ViewModel
                     break;
                 }
 
-                foreach (PointInfo pntinf in pointscollection)
+                foreach (PointInfo pointInfo in pointscollection)
                 {
-                    foreach (KeyValuePair<string, ChannelContext> channel in pntinf.PointResults.Channels)
+                    foreach (KeyValuePair<string, ChannelContext> channel in pointInfo.PointResults.Channels)
                     {
                         Func<ViewModelBase, bool> predicate = null;
                         
-                        foreach (KeyValuePair<string, object> chltgt in channel.Value.Values)
+                        foreach (KeyValuePair<string, object> channelValue in channel.Value.Values)
                         {
                             // One polyline per channel value. Only sequence values yield points,
                             // with x the sample index 0, 1, 2… and y the value.
-                            var polyline = new GraphResult(pntinf.Name, channel.Value.IsError) { PositionNum = pntinf.Position, ChannelName = channel.Key, Color = new SolidColorBrush(pntinf.Color) };
+                            var polyline = new GraphResult(pointInfo.Name, channel.Value.IsError) { PositionNum = pointInfo.Position, ChannelName = channel.Key, Color = new SolidColorBrush(pointInfo.Color) };
                             // The same polyline instance goes to both the methodic tab and the
                             // task tab, so both must receive its changes.
                             polyline.PropertyChanged += currentrun.ResultPropertyChanged;
-                            polyline.PropertyChanged += theMainData.ResultPropertyChanged;
+                            polyline.PropertyChanged += rootData.ResultPropertyChanged;
 
                             double index = 0;
-                            if (chltgt.Value is System.Collections.IEnumerable)
+                            if (channelValue.Value is System.Collections.IEnumerable)
                             {
                                 // Each polyline is added to the task tab's channel found through
                                 // channels.IndexOf and to the methodic tab's channel matched by
                                 // display name, so channel.Key must be one of the names gathered
                                 // in Initialize.
-                                foreach (double graphpoint in (IEnumerable<double>)chltgt.Value)
+                                foreach (double graphpoint in (IEnumerable<double>)channelValue.Value)
                                 {
-                                    double pointZ = (double)graphpoint;
-                                    polyline.Points.Add(new Point(index++, pointZ));
+                                    polyline.Points.Add(new Point(index++, graphpoint));
                                 }
-                                ((ChannelResult)theMainData.Data[channels.IndexOf(channel.Key)]).Polylines.Add(polyline);
+                                ((ChannelResult)rootData.Data[channels.IndexOf(channel.Key)]).Polylines.Add(polyline);
                                 // Built once per channel and reused for that channel's later
                                 // values.
                                 if (predicate == null) predicate = o => o.DisplayName.Equals(channel.Key);
@@ -377,7 +376,7 @@ namespace Rotor.Process.Analysis.ViewModel
                                       IdTask = taskWithResults.Id,
                                       IdTaskMethodic = vl.Key.Id,
                                       MethodicName = methodicname,
-                                      ResultStatus = 0,
+                                      ResultStatus = (int)ResultStatus.New,
                                       Number = string.Format("#{0}", i++)
                                   };
                     var errors = new System.Text.StringBuilder();
@@ -407,10 +406,10 @@ namespace Rotor.Process.Analysis.ViewModel
         /// </summary>
         private void LoadResults()
         {
-            RunResults rcntent = Data[0].Results;
+            RunResults results = Data[0].Results;
 
-            rcntent.ResultList = SampleResult_ByTask.Find(o => o.IdTask == taskWithResults.Id);
-            if (rcntent.ResultList.Count > 0)
+            results.ResultList = SampleResult_ByTask.Find(o => o.IdTask == taskWithResults.Id);
+            if (results.ResultList.Count > 0)
             {
                 SubSonic.Query.Constraint sub = new Select(new ROTOR_DB_dboDB().Provider, 
                                                   SampleResultSetsTable.IdResultColumn + " AS IdResult",
@@ -419,29 +418,29 @@ namespace Rotor.Process.Analysis.ViewModel
                                         From<SampleResultSet>().
                                         Where(SampleResultSetsTable.IdResultColumn);
                 // One query for all result ids instead of one per result.
-                var query = sub.In(rcntent.ResultList.Select(o => o.Id));
-                var tables = query.ExecuteTypedList<SampleResultSet>();
+                var query = sub.In(results.ResultList.Select(o => o.Id));
+                var resultSets = query.ExecuteTypedList<SampleResultSet>();
                 SampleResult_ByTask result = null;
-                foreach (var ch in tables)
+                foreach (var resultSet in resultSets)
                 {
                     // The current result is reused while consecutive rows share an IdResult, and
                     // looked up again when the id changes. First always finds a match because the
                     // query is limited to ids from this list.
-                    if (result == null || result.Id != ch.IdResult)
+                    if (result == null || result.Id != resultSet.IdResult)
                     {
-                        result = rcntent.ResultList.First(o => o.Id == ch.IdResult);
+                        result = results.ResultList.First(o => o.Id == resultSet.IdResult);
                     }
-                    var rstr = new System.Text.StringBuilder(ch.ResultValue);
-                    if (ch.IsError > 0)
+                    var resultText = new System.Text.StringBuilder(resultSet.ResultValue);
+                    if (resultSet.IsError > 0)
                     {
-                        rstr.AppendFormat("({0})", ch.ErrorMessage);
-                        result.ErrorMessages = string.Concat(result.ErrorMessages, "\r\n", ch.ErrorMessage);
+                        resultText.AppendFormat("({0})", resultSet.ErrorMessage);
+                        result.ErrorMessages = string.Concat(result.ErrorMessages, "\r\n", resultSet.ErrorMessage);
                     }
-                    result.Results.Add(rstr.ToString());
+                    result.Results.Add(resultText.ToString());
                 }
             }
             // Called even with an empty list so that the methodic tabs are cleared.
-            placeResults(rcntent.ResultList);
+            placeResults(results.ResultList);
         }
 
         /// <summary>
@@ -553,13 +552,13 @@ namespace Rotor.Process.Analysis.ViewModel
             // All is true on an empty list, so a task without results gets status 2. Results
             // replaced by a repeat (3) are done with; any other result that is neither 1 nor 2
             // sets the task back to 1.
-            if (Data[0].Results.ResultList.All(o => o.ResultStatus == 1 || o.ResultStatus == 2 || o.ResultStatus == 3))
+            if (Data[0].Results.ResultList.All(o => o.ResultStatus == (int)ResultStatus.Authorized || o.ResultStatus == (int)ResultStatus.Rejected || o.ResultStatus == (int)ResultStatus.Old))
             {
-                taskWithResults.Status = 2;
+                taskWithResults.Status = (int)DeviceTaskStatus.Checked;
             }
             else
             {
-                taskWithResults.Status = 1;
+                taskWithResults.Status = (int)DeviceTaskStatus.Burned;
             }
             taskWithResults.Save();
             App.EventsManager.RefreshAuthorizedList(this);
@@ -696,13 +695,13 @@ namespace Rotor.Process.Analysis.ViewModel
             RepeatAnalyseData repeatdata = RepeatAnalyseDialog.Show(Resources.WelcomeText, true);
             if (repeatdata != null)
             {
-                DeviceTask repeatTask = null;
+                DeviceTask repeatTask;
 
                 // Удаляем прежние результаты расчетов
                 RunResults.repeatsResults(repeatdata, Data[0].Results.ResultList);
-                foreach (DeviceTaskMethodic tskMthdc in taskWithResults.DeviceTaskMethodics)
+                foreach (DeviceTaskMethodic taskMethodic in taskWithResults.DeviceTaskMethodics)
                 {
-                    DeviceTaskManager.DeleteResults(tskMthdc);
+                    DeviceTaskManager.DeleteResults(taskMethodic);
                 }
 
                 // The copy takes device, compatibility and rotor index. Each methodic copies
@@ -720,28 +719,28 @@ namespace Rotor.Process.Analysis.ViewModel
                                          };
                     repeatTask.Save();
 
-                    foreach (DeviceTaskMethodic tskMthdc in taskWithResults.DeviceTaskMethodics)
+                    foreach (DeviceTaskMethodic taskMethodic in taskWithResults.DeviceTaskMethodics)
                     {
                         var repeatTaskMethodic = new DeviceTaskMethodic()
                                                                {
-                                                                   Color = tskMthdc.Color,
-                                                                   IdSerie = tskMthdc.IdSerie,
-                                                                   IdMethodic = tskMthdc.IdMethodic,
+                                                                   Color = taskMethodic.Color,
+                                                                   IdSerie = taskMethodic.IdSerie,
+                                                                   IdMethodic = taskMethodic.IdMethodic,
                                                                    IdTask = repeatTask.Id
                                                                };
                         repeatTaskMethodic.Save();
 
-                        foreach (DeviceTaskMethodicPosition rspst in tskMthdc.DeviceTaskMethodicPositions)
+                        foreach (DeviceTaskMethodicPosition position in taskMethodic.DeviceTaskMethodicPositions)
                         {
-                            var taskMeth = new DeviceTaskMethodicPosition()
+                            var repeatPosition = new DeviceTaskMethodicPosition()
                                                          {
-                                                             Color = rspst.Color,
-                                                             IdReagent = rspst.IdReagent,
-                                                             IdSample = rspst.IdSample,
-                                                             PositionNum = rspst.PositionNum,
+                                                             Color = position.Color,
+                                                             IdReagent = position.IdReagent,
+                                                             IdSample = position.IdSample,
+                                                             PositionNum = position.PositionNum,
                                                              IdTaskMethodic = repeatTaskMethodic.Id
                                                          };
-                            taskMeth.Save();
+                            repeatPosition.Save();
                         }
 
                         var dbprovider = new ROTOR_DB_dboDB().Provider;
@@ -755,15 +754,15 @@ namespace Rotor.Process.Analysis.ViewModel
                                                    From<DeviceTaskMethodicPosition>().
                                                    Where(
                                                        DeviceTaskMethodicPositionsTable.IdTaskMethodicColumn).IsEqualTo(
-                                                       tskMthdc.Id)).          
+                                                       taskMethodic.Id)).          
                                             And(SampleOrdersTable.IdMethodicColumn).IsEqualTo(
                                                    repeatTaskMethodic.IdMethodic).
                                             ToList<SampleOrder>().Distinct();
 
-                        foreach (SampleOrder smpl in sampleorders)
+                        foreach (SampleOrder sampleOrder in sampleorders)
                         {
-                            smpl.IdTaskMethodic = repeatTaskMethodic.Id;
-                            smpl.Save();
+                            sampleOrder.IdTaskMethodic = repeatTaskMethodic.Id;
+                            sampleOrder.Save();
                         }
                     }
                 }
@@ -771,7 +770,7 @@ namespace Rotor.Process.Analysis.ViewModel
                 
                 // Status 2 turns off this command, and the commands gated by isNChecked once the
                 // task is reopened.
-                taskWithResults.Status = 2;
+                taskWithResults.Status = (int)DeviceTaskStatus.Checked;
                 taskWithResults.Save();
 
                 CloseCommand.Execute(null);
@@ -785,7 +784,7 @@ namespace Rotor.Process.Analysis.ViewModel
         public bool CanExecuteRepeatTaskAnalyzeCommand()
         {
             // A repeat is offered only until the task reaches status 2.
-            return taskWithResults.Status != 2;
+            return taskWithResults.Status != (int)DeviceTaskStatus.Checked;
         }
         #endregion
         #endregion
@@ -821,22 +820,21 @@ namespace Rotor.Process.Analysis.ViewModel
                int dindex = 1;
                // Tabs are paired with methodics by position, with dindex starting at 1 as in
                // Initialize.
-               var tskmthdcs = taskWithResults.DeviceTaskMethodics.ToList();
+               var taskMethodics = taskWithResults.DeviceTaskMethodics.ToList();
                try
                {
                    // A bounded progress bar is used only when there is more than one methodic to
                    // count.
-                   if (tskmthdcs.Count > 1)
+                   if (taskMethodics.Count > 1)
                    {
-                       ProgressBarDialog.Show(0, tskmthdcs.Count);
+                       ProgressBarDialog.Show(0, taskMethodics.Count);
                    }
                    else
                    {
                        ProgressBarDialog.Show();
                    }
-                   foreach (var tskmthdc in tskmthdcs)
+                   foreach (var taskMethodic in taskMethodics)
                    {
-                       var taskMethodic = tskmthdc;
                        ProgressBarDialog.Value = dindex;
                        List<PointInfo> pointscollection = GetPointsInfo(taskMethodic, Data[dindex]);
                        DeviceTaskManager.SerializePointsInfo(pointscollection, taskMethodic.DeviceTaskMethodicPositions.ToList(), DeviceTaskManager.GetFilteredResultsFilePath(taskMethodic));
@@ -883,10 +881,10 @@ namespace Rotor.Process.Analysis.ViewModel
                 pointscollection = DeviceTaskManager.LoadProcessedPointsInfo(taskMethodic);
             foreach (ViewModelBase viewmodel in data.Data)
             {
-                ChannelResult channelreslt = viewmodel as ChannelResult;
-                if (channelreslt != null)
+                ChannelResult channelResult = viewmodel as ChannelResult;
+                if (channelResult != null)
                 {
-                    foreach (GraphResult result in channelreslt.Polylines)
+                    foreach (GraphResult result in channelResult.Polylines)
                     {
                         PointInfo pnt = pointscollection.FirstOrDefault(o => o.Position ==  result.PositionNum);
                         if (pnt != null)

@@ -240,10 +240,10 @@ namespace Rotor.Process.Analysis.ViewModel
 			}
 		}
 
-		void vm_OnSelected(Methodic arg1, ReagentSerie arg2)
+		void vm_OnSelected(Methodic methodic, ReagentSerie serie)
 		{
-			filterMethodic = arg1;
-			filterSerie = arg2;
+			filterMethodic = methodic;
+			filterSerie = serie;
 			// Choosing neither a methodic nor a series leaves series mode, so the query gets no
 			// join.
 			if(filterSerie == null && filterMethodic == null)

@@ -30,7 +30,7 @@ namespace Rotor.Process.Analysis.ViewModel
         {
             DisplayName = string.Concat(Resources.OldSampleResultsText, ": ", sampleName);
             OldResults = new List<SampleWithResults>();
-            foreach (Entities.SampleResult sr in Entities.SampleResult.Find(o => o.IdOrder == IdOrder && o.ResultStatus == 3))
+            foreach (Entities.SampleResult sr in Entities.SampleResult.Find(o => o.IdOrder == IdOrder && o.ResultStatus == (int)DataAccess.Enums.ResultStatus.Old))
             {
                 var r = new SampleWithResults() { SampleResult = sr };
                 // Results and Errors grow together, so the same index in both refers to one result

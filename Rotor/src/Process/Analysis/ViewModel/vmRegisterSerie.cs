@@ -47,8 +47,7 @@ namespace Rotor.Process.Analysis.ViewModel
                 foreach (var cp in serie.Methodic.ConfigurableParameters)
                     if (cp.IsSerieValue == 1)
                     {
-                        SerieValue sv = new SerieValue{ ConfParam = cp, Serie = serie };
-                        ValuesList.Add(sv);
+                        ValuesList.Add(new SerieValue{ ConfParam = cp, Serie = serie });
                     }
                 ForeBrash = Brushes.White; 
             }
@@ -56,8 +55,7 @@ namespace Rotor.Process.Analysis.ViewModel
             {
                 foreach (var v in serie.SerieValues)
                 {
-                    SerieValue sv = v;
-                    ValuesList.Add(sv);
+                    ValuesList.Add(v);
                 }
                 ForeBrash = Brushes.Black; 
             }
@@ -138,18 +136,17 @@ namespace Rotor.Process.Analysis.ViewModel
                     // съберем сначала контрольные тасклиста, 
                     // потом РаСТы соответствующие серииям. пересчитаем их.
                     // потом остальные.
-                    var provider2 = provider;
                     // Narrows foundTasks to the ones that some reagent serie names as its
                     // calibration task methodic, through the join on IdCalibrationTaskMethodic.
-                    var calibratorTaskIDs = new SubSonic.Query.Select(provider2)
+                    var calibrationTaskMethodics = new SubSonic.Query.Select(provider)
                         .From<DataAccess.Entities.DeviceTaskMethodic>()
                         .InnerJoin<ReagentSerie>(DataAccess.Entities.DeviceTaskMethodicsTable.IdColumn,
                             ReagentSeriesTable.IdCalibrationTaskMethodicColumn)
                         .Where(DataAccess.Entities.DeviceTaskMethodicsTable.IdColumn)
-                        .In(new SubSonic.Query.Select(provider2, DataAccess.Entities.DeviceTaskMethodicsTable.IdColumn)
+                        .In(new SubSonic.Query.Select(provider, DataAccess.Entities.DeviceTaskMethodicsTable.IdColumn)
                                 .From<DeviceTaskMethodic>()
                                 .Where(DeviceTaskMethodicsTable.IdTaskColumn)
-                                .In(new SubSonic.Query.Select(provider2, DeviceTasksTable.IdColumn).From<DeviceTask>()
+                                .In(new SubSonic.Query.Select(provider, DeviceTasksTable.IdColumn).From<DeviceTask>()
                                         .Where(o =>
                                             o.Status == (int)DataAccess.Enums.DeviceTaskStatus.Burned))
                             )
@@ -158,7 +155,7 @@ namespace Rotor.Process.Analysis.ViewModel
                         .Distinct();
 
                     int intProgress = 0;
-                    foreach (var tm in calibratorTaskIDs)
+                    foreach (var tm in calibrationTaskMethodics)
                     {
                         ProgressBarDialog.Value = ++intProgress;
 
@@ -169,7 +166,7 @@ namespace Rotor.Process.Analysis.ViewModel
                     // Enumerable.Except also drops duplicates, so each remaining task methodic is
                     // recalculated once. It skips those the entity's equality matches in the
                     // calibration set, so calibrations run before the tasks that depend on them.
-                    foreach (var tm in foundTasks.Except(calibratorTaskIDs) )
+                    foreach (var tm in foundTasks.Except(calibrationTaskMethodics) )
                     {
                         ProgressBarDialog.Value = ++intProgress;
                         DeviceTaskManager.RecalculateTaskMethodicFromLocalData(tm);
@@ -193,11 +190,11 @@ namespace Rotor.Process.Analysis.ViewModel
             ChangeContent(vmSve);
         }
 
-        void vm_SerieEntered(object[] obj)
+        void vm_SerieEntered(object[] serieAndExpiry)
         {
-            // obj[0] must be the serie string and obj[1] the expiry DateTime, or the casts throw.
-            Entity.Serie = (string)obj[0];
-            Entity.ExpirationOn = (DateTime)obj[1];
+            // serieAndExpiry[0] must be the serie string and serieAndExpiry[1] the expiry DateTime, or the casts throw.
+            Entity.Serie = (string)serieAndExpiry[0];
+            Entity.ExpirationOn = (DateTime)serieAndExpiry[1];
             
             OnPropertyChanged("ParameterRows");
             OnPropertyChanged("BarcodesRows");

@@ -1001,16 +1001,16 @@ namespace Rotor.Process.Analysis.ViewModel
                     if (taskMethodic.DeviceTaskMethodic.ReactionMixes.Count != 0)
                     {
                         var currentMethodicPositions = new List<Position>();
-                        DeviceTaskMethodicPosition previo = null;
+                        DeviceTaskMethodicPosition firstInChunk = null;
                         foreach (var position in positions.Where(o => o.IdTaskMethodic == taskMethodic.DeviceTaskMethodic.Id))
                         {
-                            if (previo == null) previo = position;
+                            if (firstInChunk == null) firstInChunk = position;
                             var vmPos = MethodicsPositions.FirstOrDefault(o => o.DeviceTaskMethodicPosition.PositionNum == position.PositionNum);
                             if (vmPos != null)
                             {
-                                if (!string.IsNullOrEmpty(previo.Color))
+                                if (!string.IsNullOrEmpty(firstInChunk.Color))
                                 {
-                                    vmPos.Background = new SolidColorBrush((Color)converter.ConvertFrom(previo.Color));
+                                    vmPos.Background = new SolidColorBrush((Color)converter.ConvertFrom(firstInChunk.Color));
                                 }
 
                                 vmPos.Positions.Clear();
@@ -1023,21 +1023,20 @@ namespace Rotor.Process.Analysis.ViewModel
                             // and the next record starts a new chunk.
                             if (currentMethodicPositions.Count == taskMethodic.DeviceTaskMethodic.ReactionMixes.Count)
                             {
-                                if (previo.IdSample != null)
+                                if (firstInChunk.IdSample != null)
                                 {
-                                    CapturePositions(currentMethodicPositions, taskMethodic, samples.FirstOrDefault(o => o.Id == previo.IdSample.Value), null);
+                                    CapturePositions(currentMethodicPositions, taskMethodic, samples.FirstOrDefault(o => o.Id == firstInChunk.IdSample.Value), null);
                                 }
-                                else if (previo.IdReagent != null)
+                                else if (firstInChunk.IdReagent != null)
                                 {
-                                    Reagent reagent = reagents.FirstOrDefault(o => o.Id == previo.IdReagent.Value);
-                                    CapturePositions(currentMethodicPositions, taskMethodic, null, reagent);
+                                    CapturePositions(currentMethodicPositions, taskMethodic, null, reagents.FirstOrDefault(o => o.Id == firstInChunk.IdReagent.Value));
                                 }
                                 else
                                 {
                                     CapturePositions(currentMethodicPositions, taskMethodic, null, null);
                                 }
                                 currentMethodicPositions.Clear();
-                                previo = null;
+                                firstInChunk = null;
                             }
 
                         }
@@ -1154,7 +1153,7 @@ namespace Rotor.Process.Analysis.ViewModel
                 previousMethodics.Add(taskMethodic, taskMethodic.DeviceTaskMethodicPositions.ToList());
             }
 
-            bool stateChanged = false;
+            bool colorChanged = false;
 
             foreach (var position in MethodicsPositions)
             {
@@ -1180,7 +1179,7 @@ namespace Rotor.Process.Analysis.ViewModel
                             // Colors are compared as brush strings, the same form Save writes.
                             if (otherPosition.Color != position.Background.ToString())
                             {
-                                stateChanged = true;
+                                colorChanged = true;
                             }
                         }
 
@@ -1201,7 +1200,7 @@ namespace Rotor.Process.Analysis.ViewModel
                 }
             }
 
-            if (stateChanged)
+            if (colorChanged)
             {
                 return ChangedDataType.Color;
             }
@@ -1264,15 +1263,15 @@ namespace Rotor.Process.Analysis.ViewModel
 
                     position.Task.DeviceTaskMethodic.Save();
                 }
-                foreach (var otherPosition in position.Positions)
+                foreach (var taskMethodicPosition in position.Positions)
                 {
                     // Every record gets its methodic Id and the position's current color on each
                     // save, but is written only when new or changed.
-                    otherPosition.IdTaskMethodic = position.Task.DeviceTaskMethodic.Id;
-                    otherPosition.Color = position.Background.ToString();
-                    if (otherPosition.IsNew() || otherPosition.IsDirty())
+                    taskMethodicPosition.IdTaskMethodic = position.Task.DeviceTaskMethodic.Id;
+                    taskMethodicPosition.Color = position.Background.ToString();
+                    if (taskMethodicPosition.IsNew() || taskMethodicPosition.IsDirty())
                     {
-                        otherPosition.Save();
+                        taskMethodicPosition.Save();
                     }
                 }
 
@@ -1714,28 +1713,27 @@ namespace Rotor.Process.Analysis.ViewModel
         /// when type is not null, and that no position of this methodic holds. The result is lazy,
         /// so it reflects the positions at enumeration time.
         /// </summary>
-        private IEnumerable<Reagent> GetNotPlacedReagents(TaskMethodic taskMethodic, IEnumerable<Reagent> reagents, E_ReagentType? type, E_ReagentConstraint status)
+        private IEnumerable<Reagent> GetNotPlacedReagents(TaskMethodic taskMethodic, IEnumerable<Reagent> reagents, E_ReagentType? type, E_ReagentConstraint constraint)
         {
-            IEnumerable<Reagent> requiredReagent;
+            IEnumerable<Reagent> matchingReagents;
             IEnumerable<Reagent> placedReagents;
 
             if (type != null)
             {
-                requiredReagent = reagents.Where(o => o.RequireConstraint == (int)status && o.Type == (int)type.Value);
+                matchingReagents = reagents.Where(o => o.RequireConstraint == (int)constraint && o.Type == (int)type.Value);
                 placedReagents = MethodicsPositions
-                    .Where(o => o.Task == taskMethodic && o.DeviceTaskMethodicPosition.Reagent != null && o.DeviceTaskMethodicPosition.Reagent.Type == (int)type.Value && o.DeviceTaskMethodicPosition.Reagent.RequireConstraint == (int)status)
+                    .Where(o => o.Task == taskMethodic && o.DeviceTaskMethodicPosition.Reagent != null && o.DeviceTaskMethodicPosition.Reagent.Type == (int)type.Value && o.DeviceTaskMethodicPosition.Reagent.RequireConstraint == (int)constraint)
                     .Select(o => o.DeviceTaskMethodicPosition.Reagent);
             }
             else
             {
-                requiredReagent = reagents.Where(o => o.RequireConstraint == (int)status);
+                matchingReagents = reagents.Where(o => o.RequireConstraint == (int)constraint);
                 placedReagents = MethodicsPositions
-                    .Where(o => o.Task == taskMethodic && o.DeviceTaskMethodicPosition.Reagent != null && o.DeviceTaskMethodicPosition.Reagent.RequireConstraint == (int)status)
+                    .Where(o => o.Task == taskMethodic && o.DeviceTaskMethodicPosition.Reagent != null && o.DeviceTaskMethodicPosition.Reagent.RequireConstraint == (int)constraint)
                     .Select(o => o.DeviceTaskMethodicPosition.Reagent);
             }
 
-            var notPlaced = requiredReagent.Except(placedReagents);
-            return notPlaced;
+            return matchingReagents.Except(placedReagents);
         }
 
         /// <summary>
@@ -1862,10 +1860,10 @@ namespace Rotor.Process.Analysis.ViewModel
                 bool success = true;
                 for (int j = 0; j < pointsCount; j++)
                 {
-                    var num = start + j;
+                    var expectedNum = start + j;
                     // Each number must be the next entry, so a run never takes a number that an
                     // earlier run holds, also when the list wraps around past the last number.
-                    if (i >= positions.Count || positions[i].PositionNum != num)
+                    if (i >= positions.Count || positions[i].PositionNum != expectedNum)
                     {
                         success = false;
                         break;
@@ -2135,10 +2133,10 @@ namespace Rotor.Process.Analysis.ViewModel
                 if (DeviceTaskMethodic != null)
                 {
                     int requiredMixesCount = DeviceTaskMethodic.Methodic.ReactionMixes.Count();
-                    int diluentsCount = DeviceTaskMethodic.Methodic.Reagents.Where(o => o.RequireConstraint == (int)E_ReagentConstraint.Required).Count();
+                    int requiredReagentsCount = DeviceTaskMethodic.Methodic.Reagents.Where(o => o.RequireConstraint == (int)E_ReagentConstraint.Required).Count();
                     // Counts every required reagent, of any type, once per reaction mix. Example:
                     // 2 mixes and 3 required reagents give 2 + 3 × 2 = 8.
-                    MinimumPositionsCount = requiredMixesCount + diluentsCount * requiredMixesCount;
+                    MinimumPositionsCount = requiredMixesCount + requiredReagentsCount * requiredMixesCount;
                 }
             }
         }
@@ -2481,13 +2479,11 @@ namespace Rotor.Process.Analysis.ViewModel
                     // Lists the biomaterials of every methodic the sample has orders for; queried
                     // on each read.
                     var methodicIds = DeviceTaskMethodicPosition.Sample.SampleOrders.Select(o => o.IdMethodic);
-                    var biomaterials = new Select(new ROTOR_DB_dboDB().Provider)
+                    return new Select(new ROTOR_DB_dboDB().Provider)
                         .From<Biomaterial>()
                         .InnerJoin<MethodicBiomaterial>(BiomaterialsTable.IdColumn, MethodicBiomaterialsTable.IdBiomaterialColumn)
                         .Where(MethodicBiomaterialsTable.IdMethodicColumn).In(methodicIds)
                         .ExecuteTypedList<Biomaterial>();
-
-                    return biomaterials;
                 }
             }
 
