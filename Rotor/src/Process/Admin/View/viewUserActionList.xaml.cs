@@ -26,7 +26,7 @@ namespace Rotor.Process.Admin.View
 			var ds = new UserAction[items.Count];
 			int i = 0;
 			foreach (object item in items) ds[i++] = (UserAction)item;
-			((vmUserActionsList)DataContext).DeletePatients(ds);
+			((vmUserActionsList)DataContext).DeleteActions(ds);
 		}
 	}
 }

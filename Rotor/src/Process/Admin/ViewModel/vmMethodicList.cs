@@ -213,19 +213,19 @@ namespace Rotor.Process.Admin.ViewModel
                                     // so only the unpacked library files remain in the folder.
                                     using (FileStream archiveDllInFile = new System.IO.FileStream(path, System.IO.FileMode.Open))
                                     {
-                                        using (ZipInputStream zipStream2 = new ZipInputStream(archiveDllInFile))
+                                        using (ZipInputStream libraryZipStream = new ZipInputStream(archiveDllInFile))
                                         {
-                                            ZipEntry entry2;
+                                            ZipEntry libraryEntry;
 
-                                            while ((entry2 = zipStream2.GetNextEntry()) != null)
+                                            while ((libraryEntry = libraryZipStream.GetNextEntry()) != null)
                                             {
-                                                using (System.IO.FileStream streamWriter = System.IO.File.Create(GetEntryPath(newRcfTempFileName, entry2.Name)))
+                                                using (System.IO.FileStream streamWriter = System.IO.File.Create(GetEntryPath(newRcfTempFileName, libraryEntry.Name)))
                                                 {
                                                     byte[] data = new byte[2048];
                                                     int size;
                                                     do
                                                     {
-                                                        size = zipStream2.Read(data, 0, data.Length);
+                                                        size = libraryZipStream.Read(data, 0, data.Length);
                                                         streamWriter.Write(data, 0, size);
                                                     } while (size > 0);
                                                 }
@@ -316,7 +316,7 @@ namespace Rotor.Process.Admin.ViewModel
                 // field in this file follows the same choice.
                 b.Name = Properties.Settings.Default.IsMethodicEnglish ? bd.Name1 : bd.Name2;
                 b.Designation = bd.Designation;
-                b.SystemType = (int)bd.SystemType;
+                b.SystemType = bd.SystemType;
                 b.Save();
             }
 
@@ -327,7 +327,7 @@ namespace Rotor.Process.Admin.ViewModel
                     Id = bd.Id,
                     Name = Properties.Settings.Default.IsMethodicEnglish ? bd.Name1 : bd.Name2,
                     Designation = bd.Designation,
-                    SystemType = (int)bd.SystemType
+                    SystemType = bd.SystemType
                 }.Save();
         }
 
@@ -342,9 +342,9 @@ namespace Rotor.Process.Admin.ViewModel
             Directory.CreateDirectory(strFilterFunctionsPath);
             // entryName is always "FilterFunctions.mca" from the single caller. That is why it is
             // combined without GetEntryPath.
-            string str = Path.Combine(strFilterFunctionsPath, entryName);
+            string archivePath = Path.Combine(strFilterFunctionsPath, entryName);
 
-            using (System.IO.FileStream streamWriter = System.IO.File.Create(str))
+            using (System.IO.FileStream streamWriter = System.IO.File.Create(archivePath))
             {
                 byte[] data = new byte[2048];
                 int size;
@@ -355,60 +355,60 @@ namespace Rotor.Process.Admin.ViewModel
                 } while (size > 0);
             }
 
-            using (FileStream archiveDllInFile = new System.IO.FileStream(str, System.IO.FileMode.Open))
+            using (FileStream archiveInFile = new System.IO.FileStream(archivePath, System.IO.FileMode.Open))
             {
-                using (ZipInputStream zipStream2 = new ZipInputStream(archiveDllInFile))
+                using (ZipInputStream archiveZipStream = new ZipInputStream(archiveInFile))
                 {
-                    ZipEntry entry2;
+                    ZipEntry archiveEntry;
 
-                    while ((entry2 = zipStream2.GetNextEntry()) != null)
+                    while ((archiveEntry = archiveZipStream.GetNextEntry()) != null)
                     {
                         // Only names ending in lowercase ".xml" are treated as descriptions. Every
                         // other entry is handled as a packed function folder.
-                        if (entry2.Name.EndsWith(".xml"))
+                        if (archiveEntry.Name.EndsWith(".xml"))
                         {
                             XmlSerializer xmlSerial = new XmlSerializer(typeof(FilterFunctionDescription));
-                            var ffd = (FilterFunctionDescription)xmlSerial.Deserialize(zipStream2);
+                            var ffd = (FilterFunctionDescription)xmlSerial.Deserialize(archiveZipStream);
                             SaveFilterFunction(ffd);
                         }
                         else
                         {
                             // The folder and the packed file inside it both carry the entry name.
                             // The packed file is deleted once its contents are unpacked.
-                            string folder = GetEntryPath(strFilterFunctionsPath, entry2.Name);
+                            string folder = GetEntryPath(strFilterFunctionsPath, archiveEntry.Name);
                             // The previous folder of the function is removed, so files dropped
                             // from a newer package do not linger.
                             if (Directory.Exists(folder))
                                 Directory.Delete(folder, true);
                             Directory.CreateDirectory(folder);
 
-                            string path = GetEntryPath(folder, entry2.Name);
+                            string path = GetEntryPath(folder, archiveEntry.Name);
                             using (System.IO.FileStream streamWriter = System.IO.File.Create(path))
                             {
                                 byte[] data = new byte[2048];
                                 int size;
                                 do
                                 {
-                                    size = zipStream2.Read(data, 0, data.Length);
+                                    size = archiveZipStream.Read(data, 0, data.Length);
                                     streamWriter.Write(data, 0, size);
                                 } while (size > 0);
                             }
 
                             using (FileStream archiveDllIn = new System.IO.FileStream(path, System.IO.FileMode.Open))
                             {
-                                using (ZipInputStream zipStream3 = new ZipInputStream(archiveDllIn))
+                                using (ZipInputStream functionZipStream = new ZipInputStream(archiveDllIn))
                                 {
-                                    ZipEntry entry3;
+                                    ZipEntry functionEntry;
 
-                                    while ((entry3 = zipStream3.GetNextEntry()) != null)
+                                    while ((functionEntry = functionZipStream.GetNextEntry()) != null)
                                     {
-                                        using (System.IO.FileStream streamWriter = System.IO.File.Create(GetEntryPath(folder, entry3.Name)))
+                                        using (System.IO.FileStream streamWriter = System.IO.File.Create(GetEntryPath(folder, functionEntry.Name)))
                                         {
                                             byte[] data = new byte[2048];
                                             int size;
                                             do
                                             {
-                                                size = zipStream3.Read(data, 0, data.Length);
+                                                size = functionZipStream.Read(data, 0, data.Length);
                                                 streamWriter.Write(data, 0, size);
                                             } while (size > 0);
                                         }
@@ -422,7 +422,7 @@ namespace Rotor.Process.Admin.ViewModel
             }
 
             // The copied .mca file is removed once everything in it has been imported.
-            File.Delete(str);
+            File.Delete(archivePath);
         }
 
         /// <summary>
@@ -614,11 +614,11 @@ namespace Rotor.Process.Admin.ViewModel
                 Id = gcd.Id,
                 Name = Properties.Settings.Default.IsMethodicEnglish ? gcd.Name1 : gcd.Name2,
                 Designation = gcd.Designation,
-                Type = (int)gcd.Type,
+                Type = gcd.Type,
                 Color = string.Format("{0};{1};{2};{3}", gcd.StrokeColor.A, gcd.StrokeColor.R, gcd.StrokeColor.G, gcd.StrokeColor.B),
                 IdGraph = idGraph,
-                DashType = (int)gcd.DashType,
-                Thickness = (int)gcd.ThicknessType
+                DashType = gcd.DashType,
+                Thickness = gcd.ThicknessType
             };
             gc.Save();
             return gc.Id;
@@ -677,10 +677,10 @@ namespace Rotor.Process.Admin.ViewModel
             };
             matrixRecord.Save();
 
-            foreach (var candidateValue in record.RecordClauseValues)
-                SaveMatrixClauseValue(record.Id, candidateValue);
-            foreach (var candidateValue in record.RecordResultValues)
-                SaveMatrixResultValue(record.Id, candidateValue);
+            foreach (var clauseValue in record.RecordClauseValues)
+                SaveMatrixClauseValue(record.Id, clauseValue);
+            foreach (var resultValue in record.RecordResultValues)
+                SaveMatrixResultValue(record.Id, resultValue);
         }
 
         /// <summary>
@@ -806,7 +806,7 @@ namespace Rotor.Process.Admin.ViewModel
                 Name = Properties.Settings.Default.IsMethodicEnglish ? rcfrd.Name1 : rcfrd.Name2,
                 Designation = rcfrd.Designation,
                 IdResultCalculationFunction = idFunction,
-                Type = (int)rcfrd.ParameterType,
+                Type = rcfrd.ParameterType,
                 IsForEachPoint = rcfrd.IsForEachPoint ? 1 : 0,
                 IsForEachChannel = rcfrd.IsForEachChannel ? 1 : 0,
                 IsForEachSample = rcfrd.IsForEachSample ? 1 : 0,
@@ -823,7 +823,7 @@ namespace Rotor.Process.Admin.ViewModel
                                            {
                                                Id = cpd.Id,
                                                Name = Properties.Settings.Default.IsMethodicEnglish ? cpd.Name1 : cpd.Name2,
-                                               Type = (int)cpd.ParameterType,
+                                               Type = cpd.ParameterType,
                                                Designation = cpd.Designation,
                                                IdMethodic = idMethodic,
                                                IsSerieValue = cpd.IsSerieValue ? 1 : 0,
@@ -860,14 +860,14 @@ namespace Rotor.Process.Admin.ViewModel
             ch.Save();
         }
 
-        public static void SaveChannelSettings(long idMetodic, ChannelSettingsDescription cd)
+        public static void SaveChannelSettings(long idMethodic, ChannelSettingsDescription cd)
         {
             var cs = new ChannelSetting()
             {
                 Id = cd.Id,
                 ChannelName = cd.ChannelName,
                 CalculationSettings = cd.CalculationSettings,
-                IdMethodic = idMetodic
+                IdMethodic = idMethodic
             };
             cs.Save();
         }
@@ -895,7 +895,7 @@ namespace Rotor.Process.Admin.ViewModel
                 Name = Properties.Settings.Default.IsMethodicEnglish ? td.Name1 : td.Name2,
                 Designation = td.Designation,
                 Unit = Properties.Settings.Default.IsMethodicEnglish ? td.Unit1 : td.Unit2,
-                Type = (int)td.TestType,
+                Type = td.TestType,
                 IdMethodic = idMethodic
             };
             test.Save();
@@ -922,17 +922,17 @@ namespace Rotor.Process.Admin.ViewModel
             if (ff.IsNew() || ff.IsDirty())
                 ff.Save();
 
-            var existFunctions = FilterFunctionParameter.Find(o => o.IdFilterFunction == ffd.Id).ToList();
+            var existParameters = FilterFunctionParameter.Find(o => o.IdFilterFunction == ffd.Id).ToList();
 
             // Parameters are rebuilt when the count differs or when a stored id is absent from the
             // description. For example, stored {1,2} against new {1,3} leaves {2} after Except, so
             // all parameters are rewritten. Otherwise both sets hold the same ids and only names
             // and designations change.
-            if (existFunctions.Count != ffd.Parameters.Count || ((from o in existFunctions select o.Id).Except((from o in ffd.Parameters select o.Id)).Count()) > 0)
+            if (existParameters.Count != ffd.Parameters.Count || ((from o in existParameters select o.Id).Except((from o in ffd.Parameters select o.Id)).Count()) > 0)
                 RewriteParameters(ffd);
             else
             {
-                foreach (var ffp in existFunctions)
+                foreach (var ffp in existParameters)
                 {
                     var parameter = ffd.Parameters.First(o => o.Id == ffp.Id);
                     ffp.Name = parameter.Name;
@@ -969,7 +969,7 @@ namespace Rotor.Process.Admin.ViewModel
         /// </summary>
         private static void UpdateExistMethodic(Methodic methodic, MethodicDescription md)
         {
-            bool isRecalculateRequred = false;
+            bool isRecalculateRequired = false;
 
             // Runs before any write, so a package with a different structure throws and leaves the
             // database untouched.
@@ -977,7 +977,7 @@ namespace Rotor.Process.Admin.ViewModel
 
             if (methodic.Version != md.Version)
             {
-                isRecalculateRequred = true;
+                isRecalculateRequired = true;
             }
 
             // The status changes only for a package marked ChangesAccepted. The methodic becomes
@@ -1051,7 +1051,7 @@ namespace Rotor.Process.Admin.ViewModel
             foreach (var mb in md.BiomaterialIds)
                 new MethodicBiomaterial() { IdMethodic = md.Id, IdBiomaterial = mb }.Save();
 
-            if (isRecalculateRequred)
+            if (isRecalculateRequired)
             {
                 try
                 {
@@ -1334,10 +1334,10 @@ namespace Rotor.Process.Admin.ViewModel
                             var componentd = gd.Components.First(o => o.Id == component.Id);
                             component.Name = Properties.Settings.Default.IsMethodicEnglish ? componentd.Name1 : componentd.Name2;
                             component.Designation = componentd.Designation;
-                            component.Type = (int)componentd.Type;
+                            component.Type = componentd.Type;
                             component.Color = string.Format("{0};{1};{2};{3}", componentd.StrokeColor.A, componentd.StrokeColor.R, componentd.StrokeColor.G, componentd.StrokeColor.B);
-                            component.DashType = (int)componentd.DashType;
-                            component.Thickness = (int)componentd.ThicknessType;
+                            component.DashType = componentd.DashType;
+                            component.Thickness = componentd.ThicknessType;
                             component.Save();
                         }
                     }

@@ -31,10 +31,9 @@ namespace Rotor.Process.Admin.ViewModel
         public IList<User> Users { get; private set; }
 
         /// <summary>
-        /// Deletes the given journal entries (the name is kept from the callers) after the user
-        /// confirms, and reads the journal again.
+        /// Deletes the given journal entries after the user confirms, and reads the journal again.
         /// </summary>
-        public void DeletePatients(UserAction[] actions)
+        public void DeleteActions(UserAction[] actions)
         {
             if (actions.Length == 0 || !Shugar.YesNoConfirm(Resources.ConfirmDeleteUserActionMessage))
                 return;

@@ -63,7 +63,7 @@ namespace Rotor.Process.Processing.ViewModel
             get { return selectedSample; }
             set
             {
-                if ((Sample_Patient)selectedSample != (Sample_Patient)value)
+                if (selectedSample != value)
                 {
                     selectedSample = value;
                     OnPropertyChanged<vmResultsList>(o => o.SelectedSample);
@@ -80,7 +80,7 @@ namespace Rotor.Process.Processing.ViewModel
             {
                 // Each read runs a new database query. Without a selected sample the result is
                 // null, not an empty list.
-                if ((Sample_Patient)SelectedSample == null)
+                if (SelectedSample == null)
                     return null;
 
                 SqlQuery sqlQuery = new Select(new ROTOR_DB_dboDB().Provider, SampleResultSetsTable.IdColumnQualifiedName,
@@ -90,7 +90,7 @@ namespace Rotor.Process.Processing.ViewModel
                         SampleResultSetsTable.CreatedOnColumnQualifiedName)
                     .From<SampleResult>().InnerJoin<SampleResultSet>(SampleResultsTable.IdColumn, SampleResultSetsTable.IdResultColumn)
                     .Where(SampleResultsTable.IdOrderColumn).IsEqualTo(SelectedSample.IdOrder)
-                    .And(SampleResultsTable.ResultStatusColumn).IsNotEqualTo(3);
+                    .And(SampleResultsTable.ResultStatusColumn).IsNotEqualTo((int)DataAccess.Enums.ResultStatus.Old);
 
                 return sqlQuery.ExecuteTypedList<SampleResultSet>();
             }
@@ -289,7 +289,7 @@ namespace Rotor.Process.Processing.ViewModel
             foreach (var result in sampleResults)
             {
                 // Every given result gets status 0 and is saved one by one.
-                result.ResultStatus = 0;
+                result.ResultStatus = (int)DataAccess.Enums.ResultStatus.New;
                 result.Save();
             }
 
@@ -346,7 +346,7 @@ namespace Rotor.Process.Processing.ViewModel
 
         public void PrintSampleResults()
         {
-            IEnumerable<long> ids = null;
+            IEnumerable<long> ids;
             // Task grouping prints every result attached to the task itself. Patient and sample
             // grouping print the rows loaded in Samples.
             if (IsGroupedByTasks)
