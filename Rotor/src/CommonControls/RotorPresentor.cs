@@ -466,24 +466,24 @@ namespace Rotor.CommonControls
                     // 2π/0, which is infinity in double arithmetic, until the positions are built
                     // and rebuild the groups.
                     var angle = 2*Math.PI / pnlRotor.Children.Count;
-                    foreach (var RotorPositionGroup in source)
+                    foreach (var positionGroup in source)
                     {
-                        var groupController=new RotorPositionGroupController(RotorPositionGroup);
+                        var groupController=new RotorPositionGroupController(positionGroup);
                         DependencyObject content = itemTemplate.LoadContent();
                         if (content is FrameworkElement)
                         {
                             groupController.GroupElement = (FrameworkElement)content;
-                            groupController.GroupElement.DataContext = RotorPositionGroup;
+                            groupController.GroupElement.DataContext = positionGroup;
                             // Places the info element at the group's middle position. With 40
                             // positions, group 0..3 has middle 1.5 and angle π - 1.5 × 0.157 ≈
                             // 2.906.
-                            var rcAngle = Math.PI - (RotorPositionGroup.StartGroupPositionNumber + RotorPositionGroup.EndGroupPositionNumber) / 2.0 * angle;
+                            var rcAngle = Math.PI - (positionGroup.StartGroupPositionNumber + positionGroup.EndGroupPositionNumber) / 2.0 * angle;
                             RadialCanvas.SetAngle(groupController.GroupElement, rcAngle);
                             cnvsInfo.Children.Add(groupController.GroupElement);
                         }
                         // A border is made for every group, even when the template root is not a
                         // FrameworkElement and no info element is added.
-                        groupController.GroupBorder = MakeGroupBorder(RotorPositionGroup);
+                        groupController.GroupBorder = MakeGroupBorder(positionGroup);
                         groupControllers.Add(groupController);
                     }
                 }
@@ -547,11 +547,6 @@ namespace Rotor.CommonControls
                     var g = (PathGeometry)groupController.GroupBorder.Data;
                     var figure = g.Figures[0];
 
-                    var startPoint1 = new Point(center.X + pnlRotor.MinRadius * Math.Sin(StartGroupAngle), center.Y + pnlRotor.MinRadius * Math.Cos(StartGroupAngle));
-                    var arcPoint1 = new Point(center.X + pnlRotor.MinRadius * Math.Sin(StopGroupAngle), center.Y + pnlRotor.MinRadius * Math.Cos(StopGroupAngle));
-                    var lineTo2 = new Point(center.X + pnlRotor.MaxRadius * Math.Sin(StopGroupAngle), center.Y + pnlRotor.MaxRadius * Math.Cos(StopGroupAngle));
-                    var arcPoint2 = new Point(center.X + pnlRotor.MaxRadius * Math.Sin(StartGroupAngle), center.Y + pnlRotor.MaxRadius * Math.Cos(StartGroupAngle));
-                    
                     // The inner arc runs clockwise from start to stop at MinRadius, a line goes
                     // out to MaxRadius, and the outer arc returns counterclockwise. The closed
                     // figure is a ring sector.

@@ -22,7 +22,7 @@ namespace Rotor.Process.Registration.View
         /// Set once the CreatedOn filter has been seeded, so later registrations of that filter
         /// keep the value it already holds.
         /// </summary>
-        private bool isFiltredValueSet;
+        private bool isFilteredValueSet;
         
         public SampleList()
         {
@@ -64,8 +64,8 @@ namespace Rotor.Process.Registration.View
         /// </summary>
         private static void RightHeaderTemplateChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            SampleList ofnb = (SampleList)d;
-            ofnb.AdditionalCtrlOnRigthSideTemplate = (ControlTemplate)e.NewValue;
+            SampleList sampleList = (SampleList)d;
+            sampleList.AdditionalCtrlOnRightSideTemplate = (ControlTemplate)e.NewValue;
         }
 
         public static readonly DependencyProperty LeftHeaderTemplateProperty = DependencyProperty.Register("LeftHeaderTemplate",
@@ -79,8 +79,8 @@ namespace Rotor.Process.Registration.View
 
         private static void LeftHeaderTemplateChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            SampleList ofnb = (SampleList)d;
-            ofnb.AdditionalCtrlOnLeftSideTemplate = (ControlTemplate)e.NewValue;
+            SampleList sampleList = (SampleList)d;
+            sampleList.AdditionalCtrlOnLeftSideTemplate = (ControlTemplate)e.NewValue;
         }
 
         #endregion /templates
@@ -200,12 +200,12 @@ namespace Rotor.Process.Registration.View
             set { additionalCtrlOnLeftSideTemplate = value; }
         }
 
-        private ControlTemplate additionalCtrlOnRigthSideTemplate;
+        private ControlTemplate additionalCtrlOnRightSideTemplate;
 
-        public ControlTemplate AdditionalCtrlOnRigthSideTemplate
+        public ControlTemplate AdditionalCtrlOnRightSideTemplate
         {
-            get { return additionalCtrlOnRigthSideTemplate; }
-            set { additionalCtrlOnRigthSideTemplate = value; }
+            get { return additionalCtrlOnRightSideTemplate; }
+            set { additionalCtrlOnRightSideTemplate = value; }
         }
 
         #endregion /Properties
@@ -219,7 +219,7 @@ namespace Rotor.Process.Registration.View
             if (UseSamplesFilter)
             {
                 // Инициализируем фильтр на скрытке
-                if (columnFilter.PropertyName.Equals(@"CreatedOn", StringComparison.InvariantCultureIgnoreCase) && !isFiltredValueSet)
+                if (columnFilter.PropertyName.Equals(@"CreatedOn", StringComparison.InvariantCultureIgnoreCase) && !isFilteredValueSet)
                 {
                     // The range comes from the view model's SamplesShowFromDate and
                     // SamplesShowToDate.
@@ -228,7 +228,7 @@ namespace Rotor.Process.Registration.View
                         MinValue = ((ISampleListViewModel)(this.DataContext)).SamplesShowFromDate,
                         MaxValue = ((ISampleListViewModel)(this.DataContext)).SamplesShowToDate
                     };
-                    isFiltredValueSet = true;
+                    isFilteredValueSet = true;
                 }
             }
         }
@@ -262,7 +262,7 @@ namespace Rotor.Process.Registration.View
         {
             ColumnWidth = colSamples.ActualWidth - 20;
             // The old value passed here is always 0.
-            OnPropertyChanged(new DependencyPropertyChangedEventArgs(ColumnWidthProperty, 0, (object)ColumnWidth));
+            OnPropertyChanged(new DependencyPropertyChangedEventArgs(ColumnWidthProperty, 0, ColumnWidth));
         }
 
         private void dgSamples_BeginningEdit(object sender, DataGridBeginningEditEventArgs e)

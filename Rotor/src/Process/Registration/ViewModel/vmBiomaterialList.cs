@@ -23,9 +23,9 @@ namespace Rotor.Process.Registration.ViewModel
             DisplayName = Rotor.Properties.Resources.BiomaterialList;
 
             Entities = new ObservableCollection<Biomaterial>();
-            foreach (Biomaterial mc in Biomaterial.All())
+            foreach (Biomaterial biomaterial in Biomaterial.All())
             {
-                Entities.Add(mc);
+                Entities.Add(biomaterial);
             }
         }
 

@@ -84,10 +84,8 @@ namespace Rotor.Process.Registration.ViewModel
                 RefreshSamples(fromDate, toDate);
         }
 
-        public void RefreshSamples(DateTimeFilterViewModel newValue)
+        public void RefreshSamples(DateTimeFilterViewModel filter)
         {
-            DateTimeFilterViewModel filter = newValue;
-
             // With the filter off, or a bound unset, the full range is used. MaxValue minus a day
             // keeps to.AddDays(1) from overflowing.
             fromDate = DateTime.MinValue;
@@ -114,16 +112,14 @@ namespace Rotor.Process.Registration.ViewModel
             List<Sample_Patient> locals = new List<Sample_Patient>();
             foreach (var s in Samples)
             {
-                var f = s;
-                if (!f.IsNew())
-                    locals.Add(f);
+                if (!s.IsNew())
+                    locals.Add(s);
             }
 
             foreach (var s in items)
             {
-                var f = s;
-                if (!locals.Contains(f))
-                    Samples.Add(f);
+                if (!locals.Contains(s))
+                    Samples.Add(s);
             }
         }
 

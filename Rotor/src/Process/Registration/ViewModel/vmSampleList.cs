@@ -150,18 +150,18 @@ namespace Rotor.Process.Registration.ViewModel
         protected override Dictionary<Sample_Patient, IList<SampleMethodic>> GetSelectedSamplesMethodics()
         {
             var methodicsprovider = new SampleMethodicsProvider();
-            var samplemetodics = new Dictionary<Sample_Patient, IList<SampleMethodic>>();
+            var samplesMethodics = new Dictionary<Sample_Patient, IList<SampleMethodic>>();
 
             foreach (var sample in SelectedSamples)
             {
                 methodicsprovider.SearchExpression = o => o.SampleId == sample.Id;
                 // Dictionary.Add throws if the same sample appears twice in SelectedSamples.
                 // FetchAll runs immediately, so each pass queries with its own sample Id.
-                samplemetodics.Add(sample, methodicsprovider.FetchAll());
+                samplesMethodics.Add(sample, methodicsprovider.FetchAll());
 
             }
 
-            return samplemetodics;
+            return samplesMethodics;
         }
 
         #region Workspace Commands
@@ -200,13 +200,13 @@ namespace Rotor.Process.Registration.ViewModel
         {
             if (base.SampleEditCommit())
             {
-                ((Sample)SelectedSample).Validate();
-                if (((Sample)SelectedSample).IsError)
+                SelectedSample.Validate();
+                if (SelectedSample.IsError)
                     return false;
-                ((Sample) SelectedSample).Save();
+                SelectedSample.Save();
                 // Other views of the patient's samples are told to reload only when the sample has
                 // a patient.
-                if (((Sample) SelectedSample).Patient != null) App.EventsManager.RefreshPatientSamples(this, ((Sample) SelectedSample).Patient);
+                if (SelectedSample.Patient != null) App.EventsManager.RefreshPatientSamples(this, SelectedSample.Patient);
                 return true;
             }
             return false;
@@ -216,8 +216,8 @@ namespace Rotor.Process.Registration.ViewModel
 
         public void SaveSample()
         {
-            (SelectedSample as Sample).Save();
-			System.Diagnostics.Debug.WriteLine($"{(SelectedSample as Sample).Patient?.ExternalId}");
+            SelectedSample.Save();
+			System.Diagnostics.Debug.WriteLine($"{SelectedSample.Patient?.ExternalId}");
         }
 
         #region Filter

@@ -359,17 +359,17 @@ namespace Rotor.Process.Registration.ViewModel
             return ErroredSample == null || !ErroredSample.IsError;
         }
 
-        protected void sampleRegistration_PreviewSampleSaved(SampleWS obj, CancelMessageEventArgs e)
+        protected void sampleRegistration_PreviewSampleSaved(SampleWS sample, CancelMessageEventArgs e)
         {
             // The duplicate check runs only when prefix, number or suffix changed. An unsaved
             // CreatedOn (MinValue) is treated as today.
-            if (obj.Number != obj.Entity.Number ||
-                obj.Prefix != obj.Entity.Prefix ||
-                obj.Suffix != obj.Entity.Suffix)
+            if (sample.Number != sample.Entity.Number ||
+                sample.Prefix != sample.Entity.Prefix ||
+                sample.Suffix != sample.Entity.Suffix)
             {
-                CheckupExistence(new SampleValidateInfo(obj.Prefix, obj.Number, obj.Suffix,
-                                                        obj.CreatedOn.Equals(DateTime.MinValue) ? DateTime.Today : obj.CreatedOn,
-                                                        obj.Id,
+                CheckupExistence(new SampleValidateInfo(sample.Prefix, sample.Number, sample.Suffix,
+                                                        sample.CreatedOn.Equals(DateTime.MinValue) ? DateTime.Today : sample.CreatedOn,
+                                                        sample.Id,
                                                         e));
             }
         }

@@ -97,10 +97,9 @@ namespace Rotor.Process.Registration.ViewModel
                     }
                 }
 
-                var currentSample = sample;
                 // Stored orders whose id is no longer in Orders are deleted. The ToList snapshot
                 // keeps the deletes off the live collection.
-                var delOrders = sample.SampleOrders.ToList().Where(o => !currentSample.Orders.Any(x => x.Id == o.Id));
+                var delOrders = sample.SampleOrders.ToList().Where(o => !sample.Orders.Any(x => x.Id == o.Id));
                 foreach (var so in delOrders)
                 {
                     so.Delete();                    
@@ -108,9 +107,9 @@ namespace Rotor.Process.Registration.ViewModel
             }
 
             // Deletions run after all remaining samples are saved.
-            foreach (var so in deletedsamples)
+            foreach (var sample in deletedsamples)
             {
-                so.Delete();
+                sample.Delete();
             }
 
             OnSaved();

@@ -29,7 +29,7 @@ namespace Rotor.Process.Registration.ViewModel
             // возвращаем запрос в исходное состояние 
             sampleQuery.SelectColumnList = SelectColumnList;
 
-            dsSamplesMatrix SamplesNMethodics = new dsSamplesMatrix();
+            dsSamplesMatrix samplesMatrix = new dsSamplesMatrix();
             while (sr.Read())
             {
                 DateTime pbirthday = default(DateTime);
@@ -37,14 +37,14 @@ namespace Rotor.Process.Registration.ViewModel
                 {
                     pbirthday = (DateTime)sr[ReportBySamplesTable.BirthdayColumn];
                 }
-                long id_patienta = -1;
+                long idPatient = -1;
                 int psex = 0;
                 if (sr[ReportBySamplesTable.IdPatientAColumn] is long) // can be NULL==DbNull
                 {
-                    id_patienta = (long)sr[ReportBySamplesTable.IdPatientAColumn];
+                    idPatient = (long)sr[ReportBySamplesTable.IdPatientAColumn];
                     psex = (int)sr[ReportBySamplesTable.SexColumn];
                 }
-                SamplesNMethodics.SamplesNMethodics.AddSamplesNMethodicsRow(
+                samplesMatrix.SamplesNMethodics.AddSamplesNMethodicsRow(
                     (long)sr[ReportBySamplesTable.sidColumn], (sr[ReportBySamplesTable.PrefixColumn] as string ?? ""), 
                     (sr[ReportBySamplesTable.NumberColumn] as string ?? ""), (sr[ReportBySamplesTable.SuffixColumn] as string ?? ""),
                     //Sender info
@@ -52,8 +52,8 @@ namespace Rotor.Process.Registration.ViewModel
                     (DateTime)sr[ReportBySamplesTable.SamplingDateColumn], (DateTime)sr[ReportBySamplesTable.CreatedOnColumn],
                     (long)sr[ReportBySamplesTable.bidColumn], sr[ReportBySamplesTable.NameColumn] as string,
                     // patient
-                    (long)id_patienta, sr[ReportBySamplesTable.InfoColumn] as string, sr[ReportBySamplesTable.AdditionalInfoColumn] as string,
-                    sr[ReportBySamplesTable.PatientExtIdColumn] as string, pbirthday, psex.ToString(), (long)psex, sr[ReportBySamplesTable.methodicNameColumn] as string,
+                    idPatient, sr[ReportBySamplesTable.InfoColumn] as string, sr[ReportBySamplesTable.AdditionalInfoColumn] as string,
+                    sr[ReportBySamplesTable.PatientExtIdColumn] as string, pbirthday, psex.ToString(), psex, sr[ReportBySamplesTable.methodicNameColumn] as string,
                     //Analite name
                     sr[ReportBySamplesTable.ShortNameColumn] as string,
                     //Статус результата для данного образца
@@ -63,7 +63,7 @@ namespace Rotor.Process.Registration.ViewModel
                     );
             }
 
-            MainContent.AddDataSource(SamplesNMethodics, "dsSamplesMatrix_SamplesNMethodics");
+            MainContent.AddDataSource(samplesMatrix, "dsSamplesMatrix_SamplesNMethodics");
             MainContent.ReportPath = Path.Combine(Rotor.Properties.Settings.Default.ReportsPath, "SamplesMatrix.rdlc");
             MainContent.Refresh();
         }
