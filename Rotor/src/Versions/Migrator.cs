@@ -93,15 +93,15 @@ namespace Rotor.Versions
         {
             // RunMigrations lets SubSonic create or alter the DBVersion table before it is read.
             var repo = new SimpleRepository(new ROTOR_DB_dboDB().DataProvider, SimpleRepositoryOptions.RunMigrations);
-            var newVersions = new List<string>();
+            var recordedVersions = new List<string>();
             foreach (var ver in repo.All<DBVersion>())
             {
-                newVersions.Add(ver.Version);
+                recordedVersions.Add(ver.Version);
             }
 
             foreach (var version in Versions)
             {
-                if (!newVersions.Contains(version.Version))
+                if (!recordedVersions.Contains(version.Version))
                 {
                     var sb = new StringBuilder();
                     var newVersion = new DBVersion {Version = version.Version};

@@ -36,9 +36,9 @@ namespace Rotor.Versions
             BatchQuery bq = new BatchQuery(repo._provider);
             SubSonic.Schema.Migrator migr = new SubSonic.Schema.Migrator(Assembly.GetExecutingAssembly());
 
-            List<string> SQLquerys = new List<string>();
-            SQLquerys.AddRange(GetDBCommands4Update());
-            foreach (string line in SQLquerys)
+            List<string> sqlQueries = new List<string>();
+            sqlQueries.AddRange(GetDBCommands4Update());
+            foreach (string line in sqlQueries)
             {
                 bq.QueueForTransaction(new QueryCommand(line, repo._provider));
                 comments.AppendLine(line);
@@ -48,12 +48,12 @@ namespace Rotor.Versions
             comments.AppendLine("Done");
 
             // составляем список запросов по обновлению структуры бд по типам (в т.ч. новым)
-            SQLquerys.Clear();
+            sqlQueries.Clear();
             foreach (Type modelType in GetDBTypes4Update())
             {
-                SQLquerys.AddRange(migr.MigrateFromModel(modelType, repo._provider));
+                sqlQueries.AddRange(migr.MigrateFromModel(modelType, repo._provider));
             }
-            foreach (string line in SQLquerys)
+            foreach (string line in sqlQueries)
             {
                 bq.QueueForTransaction(new QueryCommand(line, repo._provider));
                 comments.AppendLine(line);
