@@ -59,7 +59,7 @@ namespace Rotor.CommonControls
                         if (value < 0)
                             throw new Exception("StartGroupPositionNumber can't be less then 0.");
                         startGroupPositionNumber = value;
-                        raise_PropertyChanged("StartGroupPositionNumber");
+                        OnPropertyChanged("StartGroupPositionNumber");
                         if (value > endGroupPositionNumber)
                             EndGroupPositionNumber = startGroupPositionNumber;
                     }
@@ -81,7 +81,7 @@ namespace Rotor.CommonControls
                         if (value < startGroupPositionNumber)
                             throw new Exception("EndGroupPositionNumber can't be less then StartGroupPositionNumber.");
                         endGroupPositionNumber = value;
-                        raise_PropertyChanged("EndGroupPositionNumber");
+                        OnPropertyChanged("EndGroupPositionNumber");
                     }
                 }
             }
@@ -112,7 +112,7 @@ namespace Rotor.CommonControls
 
             public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-            private void raise_PropertyChanged(string propertyName)
+            private void OnPropertyChanged(string propertyName)
             {
                 if (PropertyChanged != null)
                     PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
