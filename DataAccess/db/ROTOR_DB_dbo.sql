@@ -675,14 +675,14 @@ CREATE TABLE `ArchivedGraphComponentValues` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Sample_Patient: every column of Samples plus the patient and biomaterial display columns that
--- the code fills itself when a sample is edited (vmSampleListBase.cs:318-334):
+-- the code fills itself when a sample is edited (vmSampleListBase.SampleEditCommit):
 --   PatientInfo   = Patient.Info
 --   PatientInfoEx = Patient.AdditionalInfo
 --   PatientExtId  = Patient.ExternalId
 --   BiomaterialName = Biomaterial.Name
--- A sample may have no patient (Samples.IdPatient is nullable; vmSampleList.cs:221), so Patients is
+-- A sample may have no patient (Samples.IdPatient is nullable; vmSampleList.SaveSample), so Patients is
 -- LEFT JOINed; Biomaterials is LEFT JOINed too so that a sample row never drops out of the list.
--- IdPatient (read by vmPersonRegistration.cs:58/101) is the Samples column itself.
+-- IdPatient (read by vmPersonRegistration's constructor and RefreshSamples) is the Samples column itself.
 CREATE VIEW `ROTOR_DB_dbo`.`Sample_Patient` AS
 SELECT
   `ROTOR_DB_dbo`.`Samples`.`Id` AS `Id`,

@@ -37,7 +37,7 @@ public partial class Sample_Patient : ISampleWithOrders {
 
     /// <summary>
     /// Also keeps the patient and biomaterial display texts, which SampleEditCommit overwrites
-    /// before the sample is validated (vmSampleListBase.cs:318-334).
+    /// before the sample is validated (vmSampleListBase.SampleEditCommit).
     /// </summary>
     public override void BeginEdit() {
         base.BeginEdit();
